@@ -7,6 +7,11 @@ using System.Windows.Forms;
 namespace _680xAssembler
 {
     /// <summary>
+    /// One line of text for the Output tab, from an assembler or the debug worker.
+    /// </summary>
+    public delegate void EventHandler(string message);
+
+    /// <summary>
     /// Shared state for one assembly run: option flags, include stack readers, output streams,
     /// error buffer and listing page counters.
     /// </summary>
@@ -184,7 +189,7 @@ namespace _680xAssembler
         {
             _drive = Path.GetPathRoot(filename);
             // Throws when filename is a root only, because GetDirectoryName returns null there.
-            _dir = Path.GetDirectoryName(filename).Replace(_drive, "");
+            _dir = Path.GetDirectoryName(filename).Substring(_drive.Length);
             _fname = Path.GetFileNameWithoutExtension(filename);
             _ext = Path.GetExtension(filename);
         }

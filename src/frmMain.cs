@@ -1607,6 +1607,12 @@ namespace _680xAssembler
             CloseTab(tp);
         }
 
+        private void tabControlEditBoxes_CloseButtonClick(object sender, EventArgs e)
+        {
+            // The tab control passes the page whose close button was clicked.
+            CloseTab((XtraTabPage)sender);
+        }
+
         private void treeViewMenuItemAdd_Click(object sender, EventArgs e)
         {
             int preSize = openFiles.Count;
@@ -2166,7 +2172,7 @@ namespace _680xAssembler
             if (System.IO.File.Exists(openProjectFile))
             {
                 string path_root = System.IO.Path.GetPathRoot(openProjectFile);
-                string pathName = System.IO.Path.GetDirectoryName(openProjectFile).Replace(path_root, "");
+                string pathName = System.IO.Path.GetDirectoryName(openProjectFile).Substring(path_root.Length);
                 string filenameOnly = System.IO.Path.GetFileNameWithoutExtension(openProjectFile);
                 string extensionOnly = System.IO.Path.GetExtension(openProjectFile);
                 if (path_root.Length != 0)
