@@ -463,8 +463,9 @@ namespace _680xAssembler
                 if (bin_cnt == 0)
                     bin_start = pc;
                 bin_buff[bin_cnt++] = c;
-                // A block holds at most sizeOfBinBlocks bytes, and its count is one byte.
-                if (bin_cnt >= common.sizeOfBinBlocks || bin_cnt == 255)
+                // A block holds at most sizeOfBinBlocks bytes (unset: 255), and its count is one
+                // byte.
+                if ((common.sizeOfBinBlocks > 0 && bin_cnt >= common.sizeOfBinBlocks) || bin_cnt == 255)
                     FlushBinaryFile();
             }
             if (inModule)

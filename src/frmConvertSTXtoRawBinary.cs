@@ -345,7 +345,7 @@ namespace _680xAssembler {
                     gap[0] = address;
                     gap[1] = endAddress;
                     address++;
-                    for (; address < endAddress; address++) {
+                    for (; address <= endAddress; address++) {
                         if (used[address] == true) {
                             gap[1] = address - 1;
                             break;

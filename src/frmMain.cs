@@ -1651,7 +1651,7 @@ namespace _680xAssembler
             // Nodes are collected first and removed afterwards, so the collection is not changed
             // while it is being enumerated.
             foreach (TreeNode na in removeList)
-                treeViewProject.Nodes.Remove(na);
+                treeViewProject.Nodes[0].Nodes.Remove(na);
         }
 
         private void mnuFileSaveAll_Click(object sender, EventArgs e)

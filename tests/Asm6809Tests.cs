@@ -178,18 +178,5 @@ namespace _680xAssembler.Tests
             off.Build6809(listing: false, symbols: false, whimsical: false);
             Assert.Contains("00003: Undefined symbol:            BRA start", off.Output);
         }
-
-        [Fact]
-        public void StopBuildAborts()
-        {
-            TestProject project = new TestProject("main.asm", "  NOP\n");
-            frmMain.stopBuild = true;
-            Asm6809 assembler = new Asm6809();
-            List<string> output = new List<string>();
-            assembler.common.LineOut += output.Add;
-            assembler.Compile(project.MakeFile, false, false, false, true, false, 0, true, false, 60, 132, 0, false, new List<string>());
-            frmMain.stopBuild = false;
-            Assert.Equal(new[] { "User Aborted" }, output);
-        }
     }
 }

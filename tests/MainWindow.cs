@@ -1,0 +1,91 @@
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraTab;
+
+namespace _680xAssembler.Tests
+{
+    /// <summary>
+    /// The main window as Program.Main creates it, with reflection access to the handlers and
+    /// fields that its menus use.
+    /// </summary>
+    class MainWindow
+    {
+        public frmMain Form;
+
+        public MainWindow()
+        {
+            frmMain.openFiles.Clear();
+            frmMain.stopBuild = false;
+            Form = new frmMain();
+            Program._mainForm = Form;
+            Form.Show();
+        }
+
+        public object Call(string method, params object[] args)
+        {
+            return CallOn(Form, method, args);
+        }
+
+        /* a private method of any object, by name */
+        public static object CallOn(object target, string method, params object[] args)
+        {
+            for (System.Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                MethodInfo info = type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (info != null)
+                    return info.Invoke(target, args);
+            }
+            throw new System.MissingMethodException(method);
+        }
+
+        /* a menu handler, called with its menu item as the sender */
+        public void Click(string handler, string menuItem)
+        {
+            Call(handler, Get<object>(menuItem), System.EventArgs.Empty);
+        }
+
+        public T Get<T>(string field)
+        {
+            return (T)typeof(frmMain).GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Form);
+        }
+
+        public void Set(string field, object value)
+        {
+            typeof(frmMain).GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(Form, value);
+        }
+
+        public DragableTabControl EditTabs
+        {
+            get { return Get<DragableTabControl>("tabControlEditBoxes"); }
+        }
+
+        public TreeView Tree
+        {
+            get { return Get<TreeView>("treeViewProject"); }
+        }
+
+        public string OutputText
+        {
+            get { return Get<RichTextBox>("outputWindow").Text; }
+        }
+
+        public void OpenFile(string file)
+        {
+            Call("AddFileToWorkspace", file, false);
+        }
+
+        public void OpenProject(string makeFile)
+        {
+            Call("OpenProject", makeFile);
+        }
+
+        public XtraTabPage Tab(string text)
+        {
+            foreach (XtraTabPage page in EditTabs.TabPages)
+                if (page.Text == text)
+                    return page;
+            return null;
+        }
+    }
+}

@@ -1,0 +1,387 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraTab;
+using Xunit;
+
+namespace _680xAssembler.Tests
+{
+    public class MainWindowTests
+    {
+        [Fact]
+        public void StartShowsStartPageAndOutputTabs()
+        {
+            MainWindow window = new MainWindow();
+            Assert.StartsWith("Motorola MC680x Assembler Version ", window.Form.Text);
+            Assert.Equal("startpage", window.EditTabs.TabPages[0].Tag);
+            Assert.Equal("Start Page", window.EditTabs.TabPages[0].Text);
+            XtraTabPage output = window.Get<DragableTabControl>("tabControlExtraWindows").TabPages[0];
+            Assert.Equal("Output", output.Text);
+            Assert.Equal("Compiler and Debug Output Window", output.Tooltip);
+        }
+
+        [Fact]
+        public void StartPageReopensAndFollowsTheLinkTargetOption()
+        {
+            MainWindow window = new MainWindow();
+            Assert.DoesNotContain("target='_blank'", window.Form.BuildStartPage());
+            window.Click("useBlankTargetsInStartPageToolStripMenuItem_Click", "useBlankTargetsInStartPageToolStripMenuItem");
+            Assert.Contains("target='_blank'", window.Form.BuildStartPage());
+
+            window.EditTabs.TabPages[0].Dispose();
+            Assert.Equal(0, window.EditTabs.TabPages.Count);
+            window.Click("showStartPageToolStripMenuItem_Click", "showStartPageToolStripMenuItem");
+            window.Click("showStartPageToolStripMenuItem_Click", "showStartPageToolStripMenuItem");
+            Assert.Equal(1, window.EditTabs.TabPages.Count);
+        }
+
+        [Fact]
+        public void OpenFileShowsItInATab()
+        {
+            TestProject project = new TestProject("main.asm", "  NOP\n");
+            MainWindow window = new MainWindow();
+            string file = project.Folder + "/main.asm";
+            window.OpenFile(file);
+            XtraTabPage tab = window.Tab("main.asm");
+            Assert.Equal(file, tab.Tooltip);
+            Assert.Same(tab, window.EditTabs.SelectedTabPage);
+            Assert.Equal("  NOP\n", ((RichTextBox)tab.Controls[0]).Text);
+
+            window.OpenFile(project.Folder + "/new.asm");
+            Assert.Equal("", ((RichTextBox)window.Tab("new.asm").Controls[0]).Text);
+        }
+    
+        [Fact]
+        public void EditingMarksModifiedAndFollowsTheCaret()
+        {
+            TestProject project = new TestProject("main.asm", "  NOP\n  RTS\n");
+            MainWindow window = new MainWindow();
+            window.OpenFile(project.Folder + "/main.asm");
+            frmMain.OpenFileProperties file = frmMain.openFiles[0];
+            Assert.False(file.modified);
+            file.editBox.SelectedText = "X";
+            Assert.True(file.modified);
+            file.editBox.Select(file.editBox.GetFirstCharIndexFromLine(1) + 2, 0);
+            Assert.Equal("line 2, column 3", window.Get<Label>("labelLineAndColumn").Text);
+            Assert.True(file.editBox.useSpacesForTabs);
+            Assert.Equal(4, file.editBox.spacesPerTab);
+        }
+
+        [Fact]
+        public void SaveAllWritesModifiedFiles()
+        {
+            TestProject project = new TestProject("main.asm", "  NOP\n");
+            MainWindow window = new MainWindow();
+            window.OpenFile(project.Folder + "/main.asm");
+            frmMain.openFiles[0].editBox.Text = "  RTS\n";
+            window.Click("saveAllToolStripMenuItem_Click", "saveAllToolStripMenuItem");
+            Assert.Equal("  RTS\n", File.ReadAllText(project.Folder + "/main.asm"));
+            Assert.False(frmMain.openFiles[0].modified);
+        }
+
+        [Fact]
+        public void ClosingATabRemovesItsFile()
+        {
+            TestProject project = new TestProject("a.asm", "", "b.asm", "");
+            MainWindow window = new MainWindow();
+            window.OpenFile(project.Folder + "/a.asm");
+            window.OpenFile(project.Folder + "/b.asm");
+            window.Click("closeFileToolStripMenuItem_Click", "closeFileToolStripMenuItem");
+            Assert.Null(window.Tab("b.asm"));
+            window.Call("tabControlEditBoxes_CloseButtonClick", window.Tab("a.asm"), EventArgs.Empty);
+            Assert.Null(window.Tab("a.asm"));
+            Assert.Empty(frmMain.openFiles);
+            Assert.Equal(1, window.EditTabs.TabPages.Count);
+        }
+
+        [Fact]
+        public void RecentFilesAreKeptAndReopen()
+        {
+            TestProject project = new TestProject("recent.asm", "  NOP\n");
+            string file = project.Folder + "/recent.asm";
+            new MainWindow().OpenFile(file);
+
+            MainWindow nextRun = new MainWindow();
+            ToolStripItem item = nextRun.Get<ToolStripMenuItem>("recentFilesToolStripMenuItem").DropDownItems[0];
+            Assert.Equal(file, item.Text);
+            item.PerformClick();
+            Assert.NotNull(nextRun.Tab("recent.asm"));
+        }
+
+        [Fact]
+        public void OpenProjectFillsTheTreeAndAppliesTheWorkspace()
+        {
+            TestProject project = new TestProject("a.asm", "  NOP\n", "b.asm", "  RTS\n");
+            File.WriteAllText(project.MakeFile, "// comment\n" + project.Folder + "/a.asm\n" + project.Folder + "/b.asm\n");
+            File.WriteAllText(project.Path2(".wsp"), "110191\n" + project.Folder + "/b.asm\n");
+            MainWindow window = new MainWindow();
+            window.OpenProject(project.MakeFile);
+
+            Assert.Equal(new[] { "a.asm", "b.asm" }, window.Tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+            Assert.NotNull(window.Tab("b.asm"));
+            Assert.True(window.Get<ToolStripMenuItem>("mnuOptionsDumpSymbols").Checked);
+            Assert.False(window.Get<ToolStripMenuItem>("mnuOptionsObjectFileOutput").Checked);
+            Assert.True(window.Get<ToolStripMenuItem>("mnuOptionsProcessor6809").Checked);
+            Assert.True(window.Get<ToolStripMenuItem>("mnuOptionsOS9").Checked);
+            Assert.Equal(project.MakeFile, window.Get<ToolStripMenuItem>("projectRecentProjectsToolStripMenuItem").DropDownItems[0].Text);
+        }
+
+        [Fact]
+        public void TreeOpensMovesAndRemovesFiles()
+        {
+            TestProject project = new TestProject("a.asm", "", "b.asm", "", "c.asm", "");
+            MainWindow window = new MainWindow();
+            window.OpenProject(project.MakeFile);
+            TreeNodeCollection nodes = window.Tree.Nodes[0].Nodes;
+
+            window.Tree.SelectedNode = nodes[2];
+            window.Click("treeViewMenuItemMoveUp_Click", "treeViewMenuItemMoveUp");
+            Assert.Equal("c.asm", nodes[1].Text);
+            window.Tree.SelectedNode = nodes[0];
+            window.Click("treeViewMenuItemMoveDown_Click", "treeViewMenuItemMoveDown");
+            Assert.Equal(new[] { "c.asm", "a.asm", "b.asm" }, nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+
+            window.Tree.SelectedNode = nodes[1];
+            window.Call("treeViewProject_DoubleClick", window.Tree, EventArgs.Empty);
+            Assert.Same(window.Tab("a.asm"), window.EditTabs.SelectedTabPage);
+
+            window.Click("treeViewMenuItemRemove_Click", "treeViewMenuItemRemove");
+            window.Click("mnuProjectSave_Click", "mnuProjectSave");
+            Assert.Equal(project.Folder + "/c.asm\n" + project.Folder + "/b.asm\n", File.ReadAllText(project.MakeFile));
+        }
+    
+        [Fact]
+        public void WorkspaceSavesAndLoadsAsXml()
+        {
+            TestProject project = new TestProject("a.asm", "");
+            File.WriteAllText(project.Path2(".wsp"), "<?xml version=\"1.0\" encoding=\"utf-8\" ?>\n<configuration>\n" +
+                "<options><processorFlag value=\"9\" /><sizeOfBinBlocks value=\"64\" /><spacesPerTab value=\"8\" /></options>\n" +
+                "<breakpoints><breakpoint position=\"0\" value=\"1234\" /><breakpoint position=\"1\" value=\"ABCD\" /></breakpoints>\n" +
+                "<openfiles><file position=\"0\" name=\"" + project.Folder + "/a.asm\" /></openfiles>\n</configuration>\n");
+            MainWindow window = new MainWindow();
+            window.OpenProject(project.MakeFile);
+            Assert.Equal(6809, window.Form.processorFlag);
+            Assert.Equal(64, window.Form.SizeOfBinBlocks);
+            Assert.NotNull(window.Tab("a.asm"));
+
+            window.Get<ToolStripMenuItem>("mnuOptionsListingFileOutput").PerformClick();
+            window.Click("mnuProjectSaveWorkspace_Click", "mnuProjectSaveWorkspace");
+            bool allFilesFound;
+            Workspace workspace = window.Form.LoadWorkspace(project.Path2(".wsp"), out allFilesFound);
+            Assert.True(workspace.listingFile);
+            Assert.Equal(6809, workspace.processorFlag);
+            Assert.Equal(64, workspace.sizeOfBinBlocks);
+            Assert.Equal(8, workspace.spacesPerTab);
+            Assert.Equal(new[] { 0x1234, 0xABCD }, workspace.breakpoints);
+            Assert.Single(frmMain.openFiles);
+        }
+
+        [Fact]
+        public void LineWorkspaceReadsTheFlagsLine()
+        {
+            TestProject project = new TestProject("a.asm", "");
+            MainWindow window = new MainWindow();
+            bool allFilesFound;
+            File.WriteAllText(project.Path2(".wsp"), "\n1010\n");
+            Workspace workspace = window.Form.LoadWorkspace(project.Path2(".wsp"), out allFilesFound);
+            Assert.True(workspace.dumpSymbols && workspace.objectFile);
+            Assert.False(workspace.listingFile || workspace.upperCaseOnly || workspace.os9Mode);
+            Assert.Equal(0, workspace.processorFlag);
+
+            File.WriteAllText(project.Path2(".wsp"), "10\n");
+            Assert.False(window.Form.LoadWorkspace(project.Path2(".wsp"), out allFilesFound).dumpSymbols);
+        }
+
+        [Fact]
+        public void ProjectEditShowsAndReturnsTheWorkspace()
+        {
+            TestProject project = new TestProject("a.asm", "");
+            File.WriteAllText(project.Path2(".wsp"), "100090\n");
+            MainWindow window = new MainWindow();
+            frmProjectEdit edit = new frmProjectEdit(project.Path2(".wsp"));
+            edit.Show();
+            CheckBox dumpSymbols = (CheckBox)edit.Controls.Find("checkBoxDumpSymbols", true)[0];
+            Assert.True(dumpSymbols.Checked);
+            Assert.True(((RadioButton)edit.Controls.Find("radioButton6809", true)[0]).Checked);
+            dumpSymbols.Checked = false;
+            ((RadioButton)edit.Controls.Find("radioButton6800", true)[0]).Checked = true;
+            edit.Controls.Find("textBoxTabSize", true)[0].Text = "x";
+            ((Button)edit.Controls.Find("buttonOK", true)[0]).PerformClick();
+            Assert.Equal(DialogResult.OK, edit.DialogResult);
+            Assert.False(edit.workspace.dumpSymbols);
+            Assert.Equal(6800, edit.workspace.processorFlag);
+            Assert.Equal(4, edit.workspace.spacesPerTab);
+        }
+
+        [Fact]
+        public void OptionsMenuSetsTheBuildOptions()
+        {
+            MainWindow window = new MainWindow();
+            foreach (string item in new[] { "mnuOptionsUpperCaseOnly", "mnuOptionsListingFileOutput", "mnuOptionsObjectFileOutput",
+                "mnuOptionsDumpSymbols", "mnuOptionsOS9", "sourceIsFromWhimsicalToolStripMenuItem", "mnuOptionsProcessor6809" })
+                window.Get<ToolStripMenuItem>(item).PerformClick();
+            Assert.True(window.Form.upperCaseOnly && window.Form.listingFile && window.Form.objectFile);
+            Assert.True(window.Form.dumpSymbols && window.Form.os9Mode && window.Form.sourceIsFromWhimsical);
+            Assert.Equal(6809, window.Form.processorFlag);
+            window.Get<ToolStripMenuItem>("mnuOptionsProcessor6800").PerformClick();
+            Assert.Equal(6800, window.Form.processorFlag);
+            Assert.False(window.Get<ToolStripMenuItem>("mnuOptionsProcessor6809").Checked);
+
+            SetSizeOfBinBlocks size = new SetSizeOfBinBlocks();
+            size.CurrentSize = 300;
+            Assert.Equal(255, size.CurrentSize);
+            size.CurrentSize = 0;
+            Assert.Equal(1, size.CurrentSize);
+        }
+    
+        /* a project whose main.asm includes defs.lib, which the .mak also lists */
+        private static TestProject LibProject(string flags, string body)
+        {
+            TestProject project = new TestProject("main.asm", "        LIB   defs.lib\n        ORG   $100\n" + body, "defs.lib", "VALUE   EQU   $42\n");
+            File.WriteAllText(project.MakeFile, project.Folder + "/main.asm\n" + project.Folder + "/defs.lib\n");
+            File.WriteAllText(project.Path2(".wsp"), flags + "\n");
+            return project;
+        }
+
+        [Fact]
+        public void Build6800LeavesOutLibFiles()
+        {
+            TestProject project = LibProject("111000", "        LDAA  #VALUE\n        END\n");
+            MainWindow window = new MainWindow();
+            window.OpenProject(project.MakeFile);
+            window.Click("mnuProjectBuild_Click", "mnuProjectBuild");
+            Assert.Contains("No errors", window.OutputText);
+            Assert.Contains("  including: " + project.Folder + "\\defs.lib", window.OutputText);
+            Assert.DoesNotContain(project.Folder + "/defs.lib", window.OutputText);
+            Assert.Equal(new byte[] { 0x86, 0x42 }, project.S1Data().ToArray());
+            Assert.True(File.Exists(project.Path2(".STD")));
+
+            window.Click("treeViewMenuItemOpenLatestListingFile_Click", "treeViewMenuItemOpenLatestListingFile");
+            window.Click("treeViewMenuItemOpenLatestObjectFile_Click", "treeViewMenuItemOpenLatestObjectFile");
+            Assert.Contains("S1050100864231", frmMain.openFiles.Last().editBox.Text);
+            Assert.Contains("LDAA", frmMain.openFiles[frmMain.openFiles.Count - 2].editBox.Text);
+        }
+
+        [Fact]
+        public void Build6809WritesItsFiles()
+        {
+            TestProject project = LibProject("111090", "        LDD   #VALUE\n        END\n");
+            MainWindow window = new MainWindow();
+            window.OpenProject(project.MakeFile);
+            window.Click("mnuProjectBuild_Click", "mnuProjectBuild");
+            Assert.Contains("No errors", window.OutputText);
+            Assert.Equal(new byte[] { 0xCC, 0x00, 0x42 }, project.S1Data().ToArray());
+            Assert.Equal("VALUE EQU $0042\n", project.Text(".STD"));
+            Assert.Contains("00003 0100 CC 00 42", project.Text(".LST"));
+            Assert.Equal(new byte[] { 0x02, 0x01, 0x00, 0x03, 0xCC, 0x00, 0x42, 0x16, 0x00, 0x00 }, project.Bytes(".STX"));
+        }
+
+        [Fact]
+        public void DoubleClickOnAnErrorOpensItsLine()
+        {
+            TestProject project = new TestProject("main.asm", "  NOP\n  NOP\n  LDA MISSING\n");
+            File.WriteAllText(project.Path2(".wsp"), "000090\n");
+            MainWindow window = new MainWindow();
+            window.OpenProject(project.MakeFile);
+            window.Click("mnuProjectBuild_Click", "mnuProjectBuild");
+            RichTextBox output = window.Get<RichTextBox>("outputWindow");
+            output.SelectionStart = output.Text.IndexOf("00003:") + 2;
+            window.Call("outputWindow_DoubleClick", output, EventArgs.Empty);
+
+            Assert.Same(window.Tab("main.asm"), window.EditTabs.SelectedTabPage);
+            Assert.Equal(12, frmMain.openFiles[0].editBox.SelectionStart);
+        }
+
+        [Fact]
+        public void StopBuildAbortsTheBuild()
+        {
+            MainWindow window = new MainWindow();
+            window.Click("mnuProjectStopBuild_Click", "mnuProjectStopBuild");
+            TestProject project = new TestProject("main.asm", "  NOP\n");
+            Asm6809 assembler = new Asm6809();
+            List<string> output = new List<string>();
+            assembler.common.LineOut += output.Add;
+            assembler.Compile(project.MakeFile, false, false, false, true, false, 0, true, false, 60, 132, 0, false, new List<string>());
+            frmMain.stopBuild = false;
+            Assert.Equal(new[] { "User Aborted" }, output);
+        }
+
+        [Fact]
+        public void OpenOutputFolderRunsExplorer()
+        {
+            TestProject project = new TestProject("main.asm", "");
+            string bin = Path.Combine(project.Folder, "bin");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "explorer.exe"), "#!/bin/sh\necho \"$1\" > " + project.Folder + "/opened\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + bin + "/explorer.exe").WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                MainWindow window = new MainWindow();
+                window.OpenProject(project.MakeFile);
+                window.Click("openOutputFolderToolStripMenuItem_Click", "openOutputFolderToolStripMenuItem");
+                for (int i = 0; i < 50 && !File.Exists(project.Folder + "/opened"); i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.Equal(project.Folder + "\n", File.ReadAllText(project.Folder + "/opened"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+        }
+
+        [Fact]
+        public void ProjectCloseClearsTreeAndTabs()
+        {
+            TestProject project = new TestProject("main.asm", "");
+            File.WriteAllText(project.Path2(".wsp"), "000000\n" + project.Folder + "/main.asm\n");
+            MainWindow window = new MainWindow();
+            window.OpenProject(project.MakeFile);
+            Assert.NotNull(window.Tab("main.asm"));
+            window.Click("mnuProjectClose_Click", "mnuProjectClose");
+            Assert.Empty(window.Tree.Nodes);
+            Assert.Null(window.Tab("main.asm"));
+            Assert.Equal("", window.Form.openProjectFile);
+        }
+
+        [Fact]
+        public void DraggingATabHeaderReordersTheTabs()
+        {
+            TestProject project = new TestProject("a.asm", "", "b.asm", "");
+            MainWindow window = new MainWindow();
+            window.OpenFile(project.Folder + "/a.asm");
+            window.OpenFile(project.Folder + "/b.asm");
+            DragableTabControl tabs = window.EditTabs;
+            XtraTabPage a = window.Tab("a.asm");
+            var headers = tabs.ViewInfo.HeaderInfo.AllPages;
+
+            MainWindow.CallOn(tabs, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, headers[1].Bounds.X + 2, 5, 0));
+            typeof(DragableTabControl).GetField("mIsDragging", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(tabs, true);
+            System.Drawing.Point over = tabs.PointToScreen(new System.Drawing.Point(headers[2].Bounds.Right - 2, 5));
+            DragEventArgs drag = new DragEventArgs(new DataObject(a), 1, over.X, over.Y, DragDropEffects.Move, DragDropEffects.Move);
+            MainWindow.CallOn(tabs, "OnDragOver", drag);
+
+            Assert.Equal(2, tabs.TabPages.IndexOf(a));
+            Assert.Same(a, tabs.SelectedTabPage);
+        }
+
+        [Fact]
+        public void WindowPlaceIsRemembered()
+        {
+            MainWindow window = new MainWindow();
+            window.Form.Size = new System.Drawing.Size(700, 500);
+            window.Call("SaveWindowPosition");
+            Assert.Equal(new System.Drawing.Size(700, 500), new MainWindow().Form.Size);
+        }
+
+        [Fact]
+        public void AboutNamesTheProduct()
+        {
+            AboutBox about = new AboutBox();
+            Assert.Equal("Copyright Sam Porter (c) 2014", about.Controls.Find("labelCopyright", true)[0].Text);
+        }
+    }
+}
