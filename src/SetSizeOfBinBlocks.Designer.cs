@@ -31,7 +31,7 @@ namespace _680xAssembler
             // 
             // numericUpDownSize
             // 
-            this.numericUpDownSize.Location = new System.Drawing.Point(190, 14);
+            this.numericUpDownSize.Location = new System.Drawing.Point(200, 14);
             this.numericUpDownSize.Maximum = new decimal(new int[] { 255, 0, 0, 0 });
             this.numericUpDownSize.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.numericUpDownSize.Name = "numericUpDownSize";
@@ -42,7 +42,7 @@ namespace _680xAssembler
             // buttonOK
             // 
             this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.buttonOK.Location = new System.Drawing.Point(94, 50);
+            this.buttonOK.Location = new System.Drawing.Point(104, 50);
             this.buttonOK.Name = "buttonOK";
             this.buttonOK.Size = new System.Drawing.Size(75, 23);
             this.buttonOK.TabIndex = 1;
@@ -51,7 +51,7 @@ namespace _680xAssembler
             // buttonCancel
             // 
             this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.buttonCancel.Location = new System.Drawing.Point(175, 50);
+            this.buttonCancel.Location = new System.Drawing.Point(185, 50);
             this.buttonCancel.Name = "buttonCancel";
             this.buttonCancel.Size = new System.Drawing.Size(75, 23);
             this.buttonCancel.TabIndex = 2;
@@ -61,7 +61,7 @@ namespace _680xAssembler
             // 
             this.AcceptButton = this.buttonOK;
             this.CancelButton = this.buttonCancel;
-            this.ClientSize = new System.Drawing.Size(264, 85);
+            this.ClientSize = new System.Drawing.Size(274, 85);
             this.Controls.Add(this.labelSize);
             this.Controls.Add(this.numericUpDownSize);
             this.Controls.Add(this.buttonOK);

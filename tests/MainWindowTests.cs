@@ -70,6 +70,27 @@ namespace _680xAssembler.Tests
         }
 
         [Fact]
+        public void EditMenuCutsCopiesAndPastes()
+        {
+            TestProject project = new TestProject("main.asm", "ABC");
+            MainWindow window = new MainWindow();
+            window.OpenFile(project.Folder + "/main.asm");
+            RichTextBox box = frmMain.openFiles[0].editBox;
+            box.Focus();
+            box.Select(0, 1);
+            window.Click("mnuEditCut_Click", "mnuEditCut");
+            Assert.Equal("BC", box.Text);
+            box.Select(2, 0);
+            window.Click("mnuEditPaste_Click", "mnuEditPaste");
+            Assert.StartsWith("BCA", box.Text);
+            box.Select(0, 1);
+            window.Click("mnuEditCopy_Click", "mnuEditCopy");
+            box.Select(0, 0);
+            window.Click("mnuEditPaste_Click", "mnuEditPaste");
+            Assert.StartsWith("BBCA", box.Text);
+        }
+
+        [Fact]
         public void SaveAllWritesModifiedFiles()
         {
             TestProject project = new TestProject("main.asm", "  NOP\n");

@@ -5,6 +5,8 @@ cd "$(dirname "$0")"
 dotnet build -nologo -v q 680xAssembler.Tests.csproj || exit 1
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 export MONO_IOMAP=all
+# The tests keep recent lists and window settings in a home of their own.
+export HOME=$(mktemp -d)
 log=$(mktemp)
 if [ -n "${DISPLAY:-}" ]; then
   mono "$runner" bin/Debug/net48/680xAssembler.Tests.dll -noappdomain -parallel none 2>&1 | tee "$log"

@@ -25,14 +25,14 @@ namespace SearchableControls
             get { return SelectionStart - GetFirstCharIndexFromLine(currentLine); }
         }
 
-        protected override void OnKeyPress(KeyPressEventArgs e)
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            if (e.KeyChar == '\t' && useSpacesForTabs && spacesPerTab > 0)
+            if (keyData == Keys.Tab && useSpacesForTabs && spacesPerTab > 0)
             {
                 SelectedText = new string(' ', spacesPerTab - currentColumn % spacesPerTab);
-                e.Handled = true;
+                return true;
             }
-            base.OnKeyPress(e);
+            return base.ProcessCmdKey(ref msg, keyData);
         }
     }
 }
