@@ -73,7 +73,6 @@ namespace _680xAssembler
                     forward = true;
                 return entry.addr;
             }
-            undefined = true;
             forward = true;
             if (common.pass == 2)
                 LogLineError(UNDEFINED_SYMBOL);
@@ -105,8 +104,8 @@ namespace _680xAssembler
         /// <summary>
         /// Evaluates str from offset strictly left to right with no precedence, as Asm6800 does:
         /// $hex, %binary, 'c, decimal, symbols, * (the location counter) and . (the module's
-        /// storage counter), joined by + - * /. Stops at a comma, a ']' or the end, sets oper_value,
-        /// undefined and forward, and returns the offset where it stopped.
+        /// storage counter), joined by + - * /. Stops at a comma, a ']' or the end, sets oper_value
+        /// and forward, and returns the offset where it stopped.
         /// </summary>
         private int EvaluateExpression(string str, int offset)
         {
@@ -116,7 +115,6 @@ namespace _680xAssembler
 
             oper_offset = offset;
             oper_value = 0;
-            undefined = false;
             forward = false;
 
             while (oper_offset < str.Length)
@@ -1413,7 +1411,6 @@ namespace _680xAssembler
         /* operand evaluator globals */
         int oper_value;
         int oper_offset;
-        bool undefined;
         bool forward;           /* a symbol not known yet at this line in pass 1 */
         #endregion
 

@@ -91,7 +91,7 @@ namespace _680xAssembler.Tests
         }
 
         [Fact]
-        public void SaveAllWritesModifiedFiles()
+        public void SaveAndSaveAllWriteModifiedFiles()
         {
             TestProject project = new TestProject("main.asm", "  NOP\n");
             MainWindow window = new MainWindow();
@@ -100,6 +100,11 @@ namespace _680xAssembler.Tests
             window.Click("saveAllToolStripMenuItem_Click", "saveAllToolStripMenuItem");
             Assert.Equal("  RTS\n", File.ReadAllText(project.Folder + "/main.asm"));
             Assert.False(frmMain.openFiles[0].modified);
+
+            frmMain.openFiles[0].editBox.Text = "  NOP\n";
+            frmMain.openFiles[0].editBox.Focus();
+            window.Click("mnuFileSave_Click", "mnuFileSave");
+            Assert.Equal("  NOP\n", File.ReadAllText(project.Folder + "/main.asm"));
         }
 
         [Fact]
