@@ -262,22 +262,23 @@ namespace _680xAssembler.Tests
             Assert.Equal(1, size.CurrentSize);
         }
     
-        /* a project whose main.asm includes defs.lib, which the .mak also lists */
-        private static TestProject LibProject(string flags, string body)
+        /* builds, from the main window, a project whose main.asm includes defs.lib, which the .mak also lists */
+        private static MainWindow BuildLibProject(string flags, string body, out TestProject project)
         {
-            TestProject project = new TestProject("main.asm", "        LIB   defs.lib\n        ORG   $100\n" + body, "defs.lib", "VALUE   EQU   $42\n");
+            project = new TestProject("main.asm", "        LIB   defs.lib\n        ORG   $100\n" + body, "defs.lib", "VALUE   EQU   $42\n");
             File.WriteAllText(project.MakeFile, project.Folder + "/main.asm\n" + project.Folder + "/defs.lib\n");
             File.WriteAllText(project.Path2(".wsp"), flags + "\n");
-            return project;
+            MainWindow window = new MainWindow();
+            window.OpenProject(project.MakeFile);
+            window.Click("mnuProjectBuild_Click", "mnuProjectBuild");
+            return window;
         }
 
         [Fact]
         public void Build6800LeavesOutLibFiles()
         {
-            TestProject project = LibProject("111000", "        LDAA  #VALUE\n        END\n");
-            MainWindow window = new MainWindow();
-            window.OpenProject(project.MakeFile);
-            window.Click("mnuProjectBuild_Click", "mnuProjectBuild");
+            TestProject project;
+            MainWindow window = BuildLibProject("111000", "        LDAA  #VALUE\n        END\n", out project);
             Assert.Contains("No errors", window.OutputText);
             Assert.Contains("  including: " + project.Folder + "\\defs.lib", window.OutputText);
             Assert.DoesNotContain(project.Folder + "/defs.lib", window.OutputText);
@@ -293,10 +294,8 @@ namespace _680xAssembler.Tests
         [Fact]
         public void Build6809WritesItsFiles()
         {
-            TestProject project = LibProject("111090", "        LDD   #VALUE\n        END\n");
-            MainWindow window = new MainWindow();
-            window.OpenProject(project.MakeFile);
-            window.Click("mnuProjectBuild_Click", "mnuProjectBuild");
+            TestProject project;
+            MainWindow window = BuildLibProject("111090", "        LDD   #VALUE\n        END\n", out project);
             Assert.Contains("No errors", window.OutputText);
             Assert.Equal(new byte[] { 0xCC, 0x00, 0x42 }, project.S1Data().ToArray());
             Assert.Equal("VALUE EQU $0042\n", project.Text(".STD"));
