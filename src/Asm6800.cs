@@ -82,6 +82,8 @@ namespace _680xAssembler
                 if (temp == 0)		/* symbol found */
                 {
                     undefined = false;
+                    // A symbol defined on a later line was still undefined here in pass 1.
+                    forward = symtbl[k].line > line_seq;
                     return symtbl[k].addr;	/* symbol found exit routine */
                 }
                 if (temp > 0)			/* upper part of table */
@@ -469,7 +471,7 @@ namespace _680xAssembler
                 }
 
                 /* decide address mode if not taken care of */
-                if ((addr_mode == ASM_EXTENDED) && (oper_value < 128) && (oper_value >= 0) && (forced == false) && (opcode != "JMP") && (opcode != "JSR") && (undefined == false))
+                if ((addr_mode == ASM_EXTENDED) && (oper_value < 128) && (oper_value >= 0) && (forced == false) && (opcode != "JMP") && (opcode != "JSR") && (undefined == false) && (forward == false))
                     addr_mode = DIRECT;
             }
         }
@@ -529,12 +531,15 @@ namespace _680xAssembler
         {
             temp.name = symtbl[x].name;
             temp.addr = symtbl[x].addr;
+            temp.line = symtbl[x].line;
 	
 	        symtbl[x].name = symtbl[y].name;
 	        symtbl[x].addr = symtbl[y].addr;
+	        symtbl[x].line = symtbl[y].line;
 	
 	        symtbl[y].name = temp.name;
 	        symtbl[y].addr = temp.addr;
+	        symtbl[y].line = temp.line;
         }
 
         /* move all elements smaller than symtbl[lb] to left of lb */
@@ -855,6 +860,7 @@ namespace _680xAssembler
             // Entries up to NUMSYMS are allocated in Compile, so a new symbol is written into an
             // existing slot rather than appended to the list.
             symtbl[sym_count].name = localsym;
+            symtbl[sym_count].line = line_seq;
             symtbl[sym_count++].addr = value;
             if (sym_count > NUMSYMS)
             {
@@ -1416,8 +1422,8 @@ namespace _680xAssembler
 
         /// <summary>
         /// Chooses direct mode for an extended operand whose value fits in the low 256 bytes,
-        /// unless forced or a BRA/BSR. In pass 1 a forward reference becomes direct only when the
-        /// operand text is a literal number.
+        /// unless forced or a BRA/BSR. A forward reference becomes direct only when the operand text
+        /// is a literal number, in pass 2 as in pass 1, so both passes give it the same size.
         /// </summary>
         private void CheckDirectMode()
         {
@@ -1426,10 +1432,10 @@ namespace _680xAssembler
             if (forced) return;
             if (opcode.ToLower() == "bra" || opcode.ToLower() == "bsr") return;
 
-            if (common.pass == 1)
+            if (common.pass == 1 || forward)
             {
                 // Was the oper_value defined or not?
-                if (undefined)
+                if (undefined || forward)
                 {
                     // if the operand is a address that had a $ prefix
                     // like a local variable where the operand doesn't start with
@@ -1645,6 +1651,8 @@ namespace _680xAssembler
             i = 1;
 
             pc = 0;
+            line_seq = 0;
+            forward = false;
             common.pass = 1;
 
             while ((i <= nFileCount)  && (frmMain.stopBuild == false)) // we will iterate all files in project file
@@ -1661,6 +1669,7 @@ namespace _680xAssembler
                             num_bytes = 0;
                             addr_mode = 0;
                             common.line_num[common.curr_file]++;
+                            line_seq++;
                             if (line.Trim().Length <= 0)
                                 continue;
                             if (ParseLine() == COMMENT)
@@ -1690,6 +1699,7 @@ namespace _680xAssembler
             string str = "";
 
             pc = 0;
+            line_seq = 0;
             obj_cnt = 0;
             common.tot_errors = 0;
 
@@ -1713,6 +1723,7 @@ namespace _680xAssembler
                             common.errors = 0;
 
                             common.line_num[common.curr_file]++;	/* increment current line number */
+                            line_seq++;
 
                             // out_line is blanked for every line so text from the previous line
                             // does not leak into the listing.
@@ -1870,6 +1881,7 @@ namespace _680xAssembler
         {
             public string name;
             public int addr;
+            public int line;
         }
 
         /// <summary>
@@ -1990,6 +2002,8 @@ namespace _680xAssembler
         int oper_offset;
         bool forced;
         bool undefined;
+        bool forward;           /* pass 2: the symbol was not yet defined at this line in pass 1 */
+        int line_seq;           /* lines read in this pass, over all files */
         byte base_opc;
         #endregion
 

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
@@ -7,23 +6,22 @@ namespace _680xAssembler.Tests
     public class Asm6800Tests
     {
         [Fact]
-        public void BuildWritesRecordsBlocksAndListing()
+        public void ForwardReferenceToPageZeroStaysExtended()
         {
             TestProject project = new TestProject("main.asm",
                 "        ORG  $0100\n" +
-                "START   LDAA #$01\n" +
+                "BACK    LDAA COUNT\n" +
                 "        STAA $20\n" +
-                "        JMP  START\n" +
-                "        END  START\n");
+                "        BRA  BACK\n" +
+                "COUNT   EQU  $50\n" +
+                "        LDAA COUNT\n" +
+                "        END  BACK\n");
             project.Build6800();
 
-            Assert.Equal(new[] { "S10A0100860197207E010037", "S90100" }, project.Records(".MXT").Take(2).ToArray());
-            Assert.Equal(new byte[] { 0x02, 0x01, 0x00, 0x07, 0x86, 0x01, 0x97, 0x20, 0x7E, 0x01, 0x00, 0x16, 0x01, 0x00 }, project.Bytes(".STX"));
-            string listing = project.Text(".LST");
-            Assert.Contains("00002 0100 86 01", listing);
-            Assert.Contains("00004 0104 7E 0100", listing);
             Assert.Contains("No errors", project.Output);
-            Assert.Equal("Done", project.Output.Last());
+            Assert.Equal("S10C0100B60050972020F9965036", project.Records(".MXT")[0]);
+            Assert.Equal(new byte[] { 0x02, 0x01, 0x00, 0x09, 0xB6, 0x00, 0x50, 0x97, 0x20, 0x20, 0xF9, 0x96, 0x50, 0x16, 0x01, 0x00 }, project.Bytes(".STX"));
+            Assert.Contains("00006 0107 96 50", project.Text(".LST"));
         }
     }
 }
