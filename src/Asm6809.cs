@@ -45,7 +45,7 @@ namespace _680xAssembler
         }
 
         /// <summary>
-        /// Writes " NNNNN: " + message + the source line through LogError, the form the Output tab
+        /// Writes "NNNNN: " + message + the source line through LogError, the form the Output tab
         /// follows back to the source line on a double-click.
         /// </summary>
         private void LogLineError(string message)

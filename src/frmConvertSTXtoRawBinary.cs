@@ -332,8 +332,8 @@ namespace _680xAssembler {
 
         /// <summary>
         /// Returns the first run of unused addresses from startAddress on as {first, last}, or {0,
-        /// 0} when none is found. A run that reaches endAddress gets endAddress as its end. For
-        /// data at 0x1000-0x10FF and 0x1200-0x12FF, the gap found is {0x1100, 0x11FF}.
+        /// 0} when none is found. For data at 0x1000-0x10FF and 0x1200-0x12FF, the gap found is
+        /// {0x1100, 0x11FF}.
         /// </summary>
         private int[] FindNextGap(int startAddress, int endAddress) {
             int[] gap = new int[2];

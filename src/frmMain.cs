@@ -2314,6 +2314,7 @@ namespace _680xAssembler
             if (Settings.Default.HasDefaults)
             {
                 WindowState = Settings.Default.WindowState;
+                StartPosition = FormStartPosition.Manual;
                 Location = Settings.Default.Location;
                 Size = Settings.Default.Size;
             }

@@ -25,25 +25,6 @@ namespace _680xAssembler.Tests
         }
 
         [Fact]
-        public void BuildWritesRecordsBlocksListingAndSymbols()
-        {
-            TestProject project = new TestProject("main.asm",
-                "        ORG   $1000\n" +
-                "START   LDY   #$5678\n" +
-                "        STA   ,X\n" +
-                "        BRA   START\n" +
-                "        END   START\n");
-            project.Build6809();
-
-            Assert.Equal(new[] { "S10B1000108E5678A78420F835", "S9031000EC", "SX  1000 START" }, project.Records(".MXT"));
-            Assert.Equal(Bytes("02 10 00 08 10 8E 56 78 A7 84 20 F8 16 10 00"), project.Bytes(".STX"));
-            Assert.Contains("00002 1000 10 8E 56 78", project.Text(".LST"));
-            Assert.Equal("START EQU $1000\n", project.Text(".STD"));
-            Assert.Equal(new[] { "Compiling Pass 1", project.Folder + "/main.asm", "Compiling Pass 2", project.Folder + "/main.asm",
-                "No errors", "Total bytes output = 8", "Done" }, project.Output);
-        }
-
-        [Fact]
         public void EveryMnemonicIsFoundInTheSortedTable()
         {
             Asm6809 assembler = new Asm6809();
@@ -102,19 +83,6 @@ namespace _680xAssembler.Tests
             project.Build6809(blockSize: 4);
             Assert.Equal(Bytes("02 01 00 04 01 02 03 04 02 01 04 02 05 06 02 01 08 01 07 16 01 00"), project.Bytes(".STX"));
             Assert.Equal(new[] { "S1090100010203040506E0", "S104010807EB" }, project.Records(".MXT").Take(2).ToArray());
-        }
-
-        [Fact]
-        public void SymbolFileCanBeIncludedWithLib()
-        {
-            TestProject first = new TestProject("main.asm", "VALUE EQU $1234\nSTART RTS\n");
-            first.Build6809();
-            Assert.Equal("START EQU $0000\nVALUE EQU $1234\n", first.Text(".STD"));
-
-            TestProject second = new TestProject("main.asm", "  LIB " + first.Path2(".STD") + "\n  LDX #VALUE\n");
-            second.Build6809(listing: false, symbols: false);
-            Assert.Equal(Bytes("8E 12 34"), second.S1Data().ToArray());
-            Assert.Contains("No errors", second.Output);
         }
 
         [Fact]

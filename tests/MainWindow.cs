@@ -50,9 +50,21 @@ namespace _680xAssembler.Tests
             return (T)typeof(frmMain).GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Form);
         }
 
-        public void Set(string field, object value)
+        /* answers the next dialog of type T that the program shows with ShowDialog */
+        public static void Answer<T>(System.Action<T> answer) where T : Form
         {
-            typeof(frmMain).GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(Form, value);
+            System.EventHandler idle = null;
+            idle = delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                    if (form is T && form.Visible)
+                    {
+                        Application.Idle -= idle;
+                        answer((T)form);
+                        return;
+                    }
+            };
+            Application.Idle += idle;
         }
 
         public DragableTabControl EditTabs

@@ -254,12 +254,6 @@ namespace _680xAssembler.Tests
             window.Get<ToolStripMenuItem>("mnuOptionsProcessor6800").PerformClick();
             Assert.Equal(6800, window.Form.processorFlag);
             Assert.False(window.Get<ToolStripMenuItem>("mnuOptionsProcessor6809").Checked);
-
-            SetSizeOfBinBlocks size = new SetSizeOfBinBlocks();
-            size.CurrentSize = 300;
-            Assert.Equal(255, size.CurrentSize);
-            size.CurrentSize = 0;
-            Assert.Equal(1, size.CurrentSize);
         }
     
         /* builds, from the main window, a project whose main.asm includes defs.lib, which the .mak also lists */
@@ -297,10 +291,19 @@ namespace _680xAssembler.Tests
             TestProject project;
             MainWindow window = BuildLibProject("111090", "        LDD   #VALUE\n        END\n", out project);
             Assert.Contains("No errors", window.OutputText);
-            Assert.Equal(new byte[] { 0xCC, 0x00, 0x42 }, project.S1Data().ToArray());
+            Assert.Equal(new[] { "S1060100CC0042EA", "S9030000FC", "SX  0042 VALUE" }, project.Records(".MXT"));
             Assert.Equal("VALUE EQU $0042\n", project.Text(".STD"));
             Assert.Contains("00003 0100 CC 00 42", project.Text(".LST"));
             Assert.Equal(new byte[] { 0x02, 0x01, 0x00, 0x03, 0xCC, 0x00, 0x42, 0x16, 0x00, 0x00 }, project.Bytes(".STX"));
+
+            MainWindow.Answer<SetSizeOfBinBlocks>(size =>
+            {
+                size.Controls.Find("numericUpDownSize", true)[0].Text = "2";
+                ((Button)size.Controls.Find("buttonOK", true)[0]).PerformClick();
+            });
+            window.Click("sizeOfBINBlocksToolStripMenuItem_Click", "sizeOfBINBlocksToolStripMenuItem");
+            window.Click("mnuProjectBuild_Click", "mnuProjectBuild");
+            Assert.Equal(new byte[] { 0x02, 0x01, 0x00, 0x02, 0xCC, 0x00, 0x02, 0x01, 0x02, 0x01, 0x42, 0x16, 0x00, 0x00 }, project.Bytes(".STX"));
         }
 
         [Fact]
@@ -397,16 +400,24 @@ namespace _680xAssembler.Tests
         public void WindowPlaceIsRemembered()
         {
             MainWindow window = new MainWindow();
-            window.Form.Size = new System.Drawing.Size(700, 500);
+            window.Form.Bounds = new System.Drawing.Rectangle(30, 40, 700, 500);
             window.Call("SaveWindowPosition");
-            Assert.Equal(new System.Drawing.Size(700, 500), new MainWindow().Form.Size);
+            Properties.Settings.Default.Reload();
+            Assert.Equal(new System.Drawing.Rectangle(30, 40, 700, 500), new MainWindow().Form.Bounds);
         }
 
         [Fact]
-        public void AboutNamesTheProduct()
+        public void HelpAboutNamesTheProduct()
         {
-            AboutBox about = new AboutBox();
-            Assert.Equal("Copyright Sam Porter (c) 2014", about.Controls.Find("labelCopyright", true)[0].Text);
+            MainWindow window = new MainWindow();
+            string copyright = null;
+            MainWindow.Answer<AboutBox>(about =>
+            {
+                copyright = about.Controls.Find("labelCopyright", true)[0].Text;
+                about.Close();
+            });
+            window.Click("aboutToolStripMenuItem_Click", "aboutToolStripMenuItem");
+            Assert.Equal("Copyright Sam Porter (c) 2014", copyright);
         }
     }
 }

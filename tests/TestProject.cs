@@ -57,31 +57,31 @@ namespace _680xAssembler.Tests
         /// <summary>
         /// Builds with Asm6800 as frmMain's Project > Build does.
         /// </summary>
-        public void Build6800(bool listing = true, bool obj = true, bool symbols = true, List<string> exclude = null)
+        public void Build6800()
         {
             frmMain.stopBuild = false;
             Asm6800 asm6800 = new Asm6800();
             asm6800.common.LineOut += Output.Add;
             asm6800.common.sizeOfBinBlocks = 128;
-            asm6800.Compile(MakeFile, listing, obj, false, symbols, exclude ?? new List<string>());
+            asm6800.Compile(MakeFile, true, true, false, true, new List<string>());
         }
 
         /// <summary>
         /// Builds with Asm6809 as frmMain's Project > Build does.
         /// </summary>
-        public void Build6809(bool listing = true, bool obj = true, bool symbols = true, bool os9 = false, bool whimsical = false, int blockSize = 128)
+        public void Build6809(bool listing = true, bool symbols = true, bool os9 = false, bool whimsical = false, int blockSize = 128)
         {
             frmMain.stopBuild = false;
             Asm6809 assembler = new Asm6809();
             assembler.common.LineOut += Output.Add;
             assembler.common.listing = listing;
-            assembler.common.bin = obj;
-            assembler.common.obj = obj;
+            assembler.common.bin = true;
+            assembler.common.obj = true;
             assembler.common.syms = symbols;
             assembler.common.uc_only = false;
             assembler.common.sourceIsFromWhimsical = whimsical;
             assembler.common.sizeOfBinBlocks = blockSize;
-            assembler.Compile(MakeFile, obj, false, false, !obj, listing,
+            assembler.Compile(MakeFile, true, false, false, false, listing,
                 os9 ? 1 : 0, !symbols, false, 60, 132, 0, whimsical, new List<string>());
         }
 

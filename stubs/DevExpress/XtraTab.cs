@@ -26,13 +26,6 @@ namespace DevExpress.XtraTab
     public class XtraTabPage : Panel
     {
         public string Tooltip = "";
-
-        protected override void OnTextChanged(EventArgs e)
-        {
-            base.OnTextChanged(e);
-            if (Parent != null)
-                Parent.Invalidate();
-        }
     }
 
     public class XtraTabPageCollection : IEnumerable<XtraTabPage>
