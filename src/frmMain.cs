@@ -272,8 +272,8 @@ namespace _680xAssembler
         }
 
         /// <summary>
-        /// Returns the entry only if the file was already open. If it has to be loaded here, the
-        /// result stays null, but fileAlreadyLoaded is always true on return.
+        /// Returns the file's entry, loading the file first if it was not open; fileAlreadyLoaded
+        /// is always true on return.
         /// </summary>
         private OpenFileProperties FindAndLoadFileNotInTreeView(string filename, out bool fileAlreadyLoaded)
         {
@@ -298,6 +298,7 @@ namespace _680xAssembler
             if (!fileAlreadyLoaded)
             {
                 AddFileToWorkspace(filename, true);
+                result = openFiles[openFiles.Count - 1];
                 fileAlreadyLoaded = true;
             }
             return result;
@@ -357,6 +358,7 @@ namespace _680xAssembler
             // reading index -1.
             if (line.TrimStart().Length>0 && 
                 line.TrimStart()[0] >= '0' && line.TrimStart()[0] <= '9' && 
+                line.IndexOf(':') > 0 &&
                 int.TryParse(line.Substring(0, line.IndexOf(':')), out lineNumber) &&  
                 selectedLineNumber > 0)
             {
@@ -545,8 +547,6 @@ namespace _680xAssembler
                 if (eb!=null && eb.CanUndo)
                 {
                     eb.Undo();
-                    // Clearing after one undo limits Undo to a single step.
-                    eb.ClearUndo();
                 }
             }
         }
@@ -838,8 +838,11 @@ namespace _680xAssembler
                     string mfline = "";
                     while ((mfline = sr.ReadLine()) != null)
                     {
-                        // Every line of the project file is opened as a path. A missing path
-                        // throws out of this handler before the build starts.
+                        // Comment lines ("//") are skipped as OpenProject skips them; every other
+                        // line is opened as a path. A missing path throws out of this handler
+                        // before the build starts.
+                        if (mfline.TrimStart().StartsWith("//"))
+                            continue;
                         using (StreamReader sr2 = new StreamReader(File.Open(mfline, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                         {
                             string line = "";
@@ -979,7 +982,8 @@ namespace _680xAssembler
 
             treeViewProject.Nodes.Clear();
             outputWindow.Clear();
-            openFiles.Clear();
+            // Files whose tabs stay open (Cancel) keep their entries.
+            openFiles.RemoveAll(ofp => editBoxesToClose.Contains(ofp.editBox));
 
             openProjectFile = "";
         }
@@ -1237,13 +1241,18 @@ namespace _680xAssembler
             {
                 breakpoints.Add(t);
             }
+            SetOptionsMenu();
+        }
 
-            // set menu selections to reflect new options
+        /* set menu selections to reflect new options */
+        private void SetOptionsMenu()
+        {
             mnuOptionsDumpSymbols.Checked = dumpSymbols;
             mnuOptionsListingFileOutput.Checked = listingFile;
             mnuOptionsOS9.Checked = os9Mode;
             mnuOptionsObjectFileOutput.Checked = objectFile;
             mnuOptionsUpperCaseOnly.Checked = upperCaseOnly;
+            sourceIsFromWhimsicalToolStripMenuItem.Checked = sourceIsFromWhimsical;
             if (processorFlag == 6809)
             {
                 mnuOptionsProcessor6800.Checked = false;
@@ -1322,6 +1331,7 @@ namespace _680xAssembler
                     workspace += string.Format("        <objectFile       value=\"{0}\" />\n", objectFile ? "1" : "0");
                     workspace += string.Format("        <upperCaseOnly    value=\"{0}\" />\n", upperCaseOnly ? "1" : "0");
                     workspace += string.Format("        <processorFlag    value=\"{0}\" />\n", processorFlag == 6809 ? "9" : "0");
+                    workspace += string.Format("        <sourceIsFromWhimsical value=\"{0}\" />\n", sourceIsFromWhimsical ? "1" : "0");
                     workspace += string.Format("        <sizeOfBinBlocks  value=\"{0}\" />\n", _sizeOfBinBlocks.ToString());
                     workspace += string.Format("        <useSpacesForTabs value=\"{0}\" />\n", useSpacesForTabs ? "1" : "0");
                     workspace += string.Format("        <spacesPerTab     value=\"{0}\" />\n", spacesPerTab.ToString());
@@ -1600,6 +1610,8 @@ namespace _680xAssembler
                 openFiles.RemoveAt(index);
                 tp.Dispose();
             }
+            else if ((string)tp.Tag == "startpage")
+                tp.Dispose();
         }
         private void closeFileToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -1704,6 +1716,7 @@ namespace _680xAssembler
                         TreeNode node = treeViewProject.Nodes[0].Nodes.Add(nodeName);
                         // make sure file exists, otherwise search for it
                         node.Tag = FindFileForProject(line, "Project").Replace("\\", "/");
+                        node.Text = System.IO.Path.GetFileName((string)node.Tag);
                         if ((string)node.Tag != line)
                         {
                             pathsMatch = false;
@@ -1801,6 +1814,7 @@ namespace _680xAssembler
                     {
                         n.Nodes.Add(System.IO.Path.GetFileName(file)).Tag = file;
                     }
+                    SaveProjectFile();
                 }
             }
             else
@@ -1809,7 +1823,7 @@ namespace _680xAssembler
         private void mnuFileSaveAs_Click(object sender, EventArgs e)
         {
             XtraTabPage tp = tabControlEditBoxes.SelectedTabPage;
-            if (tp != null)
+            if (tp != null && tp.Controls[0] is RichTextBox)
             {
                 if (saveFileDialogSaveFileAs.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
@@ -2019,6 +2033,7 @@ namespace _680xAssembler
                     useSpacesForTabs = projectEdit.workspace.useSpacesForTabs;
                     spacesPerTab = projectEdit.workspace.spacesPerTab;
                     symbolSize = projectEdit.workspace.symbolSize;
+                    SetOptionsMenu();
                     SaveWorkspace();
                 }
             }
@@ -2059,7 +2074,6 @@ namespace _680xAssembler
                         // Relies on the context menu disabling Move Up for the first node. An
                         // index of 0 would make this Insert(-1).
                         treeViewProject.Nodes[0].Nodes.Insert(selectedIndex - 1, node);
-                        treeViewProject.SelectedNode = node;
                         break;
                     }
                 }
@@ -2079,6 +2093,8 @@ namespace _680xAssembler
                         // The node is removed first, so selectedIndex + 1 counts in the shortened
                         // list and places it one below its old spot.
                         treeViewProject.Nodes[0].Nodes.Insert(selectedIndex + 1, node);
+                        treeViewProject.SelectedNode = node;
+                        treeViewProject.SelectedNode = node;
                         break;
                     }
                 }
@@ -2207,7 +2223,7 @@ namespace _680xAssembler
             try
             {
                 var filenames = GetFileOutputFileNames(openProjectFile);
-                AddFileToWorkspace(filenames["lst"], false);
+                AddFileToWorkspace(filenames["lst"].Replace("\\", "/"), false);
             }
             catch (Exception ex)
             {
@@ -2220,7 +2236,7 @@ namespace _680xAssembler
             try
             {
                 var filenames = GetFileOutputFileNames(openProjectFile);
-                AddFileToWorkspace(filenames["mxt"], false);
+                AddFileToWorkspace(filenames["mxt"].Replace("\\", "/"), false);
             }
             catch (Exception ex)
             {

@@ -24,7 +24,7 @@ namespace _680xAssembler
         public bool objectFile;
         public bool upperCaseOnly;
         public bool os9Mode;
-        public int processorFlag;
+        public int processorFlag = 6800;
         public bool sourceIsFromWhimsical;
         public int sizeOfBinBlocks;
         public string configFile;
@@ -55,8 +55,7 @@ namespace _680xAssembler
             // ignored. Options this dialog does not show pass through unchanged.
             workspace = Program._mainForm.LoadWorkspace(workspaceName, out boolFlag);
 
-            // Any value other than 6800, including an unset 0, shows as 6809. Saving then writes
-            // 6809.
+            // Any value other than 6800 shows as 6809. Saving then writes 6809.
             if (workspace.processorFlag == 6800)
             {
                 this.radioButton6800.Checked = true;

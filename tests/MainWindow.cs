@@ -12,9 +12,11 @@ namespace _680xAssembler.Tests
     class MainWindow
     {
         public frmMain Form;
+        private static System.EventHandler pendingAnswers;
 
         public MainWindow()
         {
+            Application.Idle -= pendingAnswers;
             frmMain.openFiles.Clear();
             frmMain.stopBuild = false;
             Form = new frmMain();
@@ -50,21 +52,43 @@ namespace _680xAssembler.Tests
             return (T)typeof(frmMain).GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Form);
         }
 
-        /* answers the next dialog of type T that the program shows with ShowDialog */
-        public static void Answer<T>(System.Action<T> answer) where T : Form
+        /* answers, in turn, each modal dialog that the program shows next */
+        public static void Answer(params System.Action<Form>[] answers)
         {
+            System.Collections.Generic.Queue<System.Action<Form>> queue = new System.Collections.Generic.Queue<System.Action<Form>>(answers);
+            Form answered = null;
             System.EventHandler idle = null;
             idle = delegate
             {
                 foreach (Form form in Application.OpenForms)
-                    if (form is T && form.Visible)
+                    if (form.Modal && form.Visible && form != answered)
                     {
-                        Application.Idle -= idle;
-                        answer((T)form);
+                        answered = form;
+                        if (queue.Count == 1)
+                            Application.Idle -= idle;
+                        queue.Dequeue()(form);
                         return;
                     }
             };
             Application.Idle += idle;
+            pendingAnswers = idle;
+        }
+
+        /* clicks the dialog's button that shows text */
+        public static void Press(Form dialog, string text)
+        {
+            foreach (Control control in dialog.Controls)
+                if (control is Button && control.Text == text)
+                    ((Button)control).PerformClick();
+        }
+
+        /* types path into a file dialog and accepts it with the button that shows text */
+        public static void ChooseFile(Form dialog, string path, string button)
+        {
+            foreach (Control control in dialog.Controls)
+                if (control.GetType() == typeof(ComboBox) && ((ComboBox)control).DropDownStyle == ComboBoxStyle.DropDown)
+                    control.Text = path;
+            Press(dialog, button);
         }
 
         public DragableTabControl EditTabs

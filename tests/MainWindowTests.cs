@@ -30,7 +30,10 @@ namespace _680xAssembler.Tests
             window.Click("useBlankTargetsInStartPageToolStripMenuItem_Click", "useBlankTargetsInStartPageToolStripMenuItem");
             Assert.Contains("target='_blank'", window.Form.BuildStartPage());
 
-            window.EditTabs.TabPages[0].Dispose();
+            // Save As leaves the Start Page alone, and File > Close closes it.
+            MainWindow.Answer(f => MainWindow.ChooseFile(f, Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), "Save"));
+            window.Click("mnuFileSaveAs_Click", "mnuFileSaveAs");
+            window.Click("closeFileToolStripMenuItem_Click", "closeFileToolStripMenuItem");
             Assert.Equal(0, window.EditTabs.TabPages.Count);
             window.Click("showStartPageToolStripMenuItem_Click", "showStartPageToolStripMenuItem");
             window.Click("showStartPageToolStripMenuItem_Click", "showStartPageToolStripMenuItem");
@@ -70,16 +73,22 @@ namespace _680xAssembler.Tests
         }
 
         [Fact]
-        public void EditMenuCutsCopiesAndPastes()
+        public void EditMenuUndoesRedoesCutsCopiesAndPastes()
         {
             TestProject project = new TestProject("main.asm", "ABC");
             MainWindow window = new MainWindow();
             window.OpenFile(project.Folder + "/main.asm");
             RichTextBox box = frmMain.openFiles[0].editBox;
             box.Focus();
+            box.Select(3, 0);
+            box.SelectedText = "D";
+            window.Click("mnuEditUndo_Click", "mnuEditUndo");
+            Assert.Equal("ABC", box.Text);
+            window.Click("mnuEditRedo_Click", "mnuEditRedo");
+            Assert.Equal("ABCD", box.Text);
             box.Select(0, 1);
             window.Click("mnuEditCut_Click", "mnuEditCut");
-            Assert.Equal("BC", box.Text);
+            Assert.Equal("BCD", box.Text);
             box.Select(2, 0);
             window.Click("mnuEditPaste_Click", "mnuEditPaste");
             Assert.StartsWith("BCA", box.Text);
@@ -140,9 +149,11 @@ namespace _680xAssembler.Tests
         public void OpenProjectFillsTheTreeAndAppliesTheWorkspace()
         {
             TestProject project = new TestProject("a.asm", "  NOP\n", "b.asm", "  RTS\n");
-            File.WriteAllText(project.MakeFile, "// comment\n" + project.Folder + "/a.asm\n" + project.Folder + "/b.asm\n");
+            File.WriteAllText(project.MakeFile, "// comment\n" + project.Folder + "/a.asm\n" + project.Folder + "/gone.asm\n");
             File.WriteAllText(project.Path2(".wsp"), "110191\n" + project.Folder + "/b.asm\n");
             MainWindow window = new MainWindow();
+            // gone.asm is missing: search for it, pick b.asm, and keep the .mak as it is
+            MainWindow.Answer(f => MainWindow.Press(f, "Yes"), f => MainWindow.ChooseFile(f, project.Folder + "/b.asm", "Open"), f => MainWindow.Press(f, "No"));
             window.OpenProject(project.MakeFile);
 
             Assert.Equal(new[] { "a.asm", "b.asm" }, window.Tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
@@ -167,15 +178,19 @@ namespace _680xAssembler.Tests
             Assert.Equal("c.asm", nodes[1].Text);
             window.Tree.SelectedNode = nodes[0];
             window.Click("treeViewMenuItemMoveDown_Click", "treeViewMenuItemMoveDown");
-            Assert.Equal(new[] { "c.asm", "a.asm", "b.asm" }, nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+            window.Click("treeViewMenuItemMoveDown_Click", "treeViewMenuItemMoveDown");
+            Assert.Equal(new[] { "c.asm", "b.asm", "a.asm" }, nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
 
-            window.Tree.SelectedNode = nodes[1];
             window.Call("treeViewProject_DoubleClick", window.Tree, EventArgs.Empty);
             Assert.Same(window.Tab("a.asm"), window.EditTabs.SelectedTabPage);
 
             window.Click("treeViewMenuItemRemove_Click", "treeViewMenuItemRemove");
             window.Click("mnuProjectSave_Click", "mnuProjectSave");
             Assert.Equal(project.Folder + "/c.asm\n" + project.Folder + "/b.asm\n", File.ReadAllText(project.MakeFile));
+
+            MainWindow.Answer(f => MainWindow.ChooseFile(f, project.Folder + "/copy.mak", "Save"));
+            window.Click("mnuProjectSaveAs", "saveAsToolStripMenuItem");
+            Assert.Equal(File.ReadAllText(project.MakeFile), File.ReadAllText(project.Folder + "/copy.mak"));
         }
     
         [Fact]
@@ -183,7 +198,7 @@ namespace _680xAssembler.Tests
         {
             TestProject project = new TestProject("a.asm", "");
             File.WriteAllText(project.Path2(".wsp"), "<?xml version=\"1.0\" encoding=\"utf-8\" ?>\n<configuration>\n" +
-                "<options><processorFlag value=\"9\" /><sizeOfBinBlocks value=\"64\" /><spacesPerTab value=\"8\" /></options>\n" +
+                "<options><processorFlag value=\"9\" /><sourceIsFromWhimsical value=\"1\" /><sizeOfBinBlocks value=\"64\" /><spacesPerTab value=\"8\" /></options>\n" +
                 "<breakpoints><breakpoint position=\"0\" value=\"1234\" /><breakpoint position=\"1\" value=\"ABCD\" /></breakpoints>\n" +
                 "<openfiles><file position=\"0\" name=\"" + project.Folder + "/a.asm\" /></openfiles>\n</configuration>\n");
             MainWindow window = new MainWindow();
@@ -191,12 +206,13 @@ namespace _680xAssembler.Tests
             Assert.Equal(6809, window.Form.processorFlag);
             Assert.Equal(64, window.Form.SizeOfBinBlocks);
             Assert.NotNull(window.Tab("a.asm"));
+            Assert.True(window.Get<ToolStripMenuItem>("sourceIsFromWhimsicalToolStripMenuItem").Checked);
 
             window.Get<ToolStripMenuItem>("mnuOptionsListingFileOutput").PerformClick();
             window.Click("mnuProjectSaveWorkspace_Click", "mnuProjectSaveWorkspace");
             bool allFilesFound;
             Workspace workspace = window.Form.LoadWorkspace(project.Path2(".wsp"), out allFilesFound);
-            Assert.True(workspace.listingFile);
+            Assert.True(workspace.listingFile && workspace.sourceIsFromWhimsical);
             Assert.Equal(6809, workspace.processorFlag);
             Assert.Equal(64, workspace.sizeOfBinBlocks);
             Assert.Equal(8, workspace.spacesPerTab);
@@ -214,31 +230,38 @@ namespace _680xAssembler.Tests
             Workspace workspace = window.Form.LoadWorkspace(project.Path2(".wsp"), out allFilesFound);
             Assert.True(workspace.dumpSymbols && workspace.objectFile);
             Assert.False(workspace.listingFile || workspace.upperCaseOnly || workspace.os9Mode);
-            Assert.Equal(0, workspace.processorFlag);
+            Assert.Equal(6800, workspace.processorFlag);
 
             File.WriteAllText(project.Path2(".wsp"), "10\n");
             Assert.False(window.Form.LoadWorkspace(project.Path2(".wsp"), out allFilesFound).dumpSymbols);
         }
 
         [Fact]
-        public void ProjectEditShowsAndReturnsTheWorkspace()
+        public void ProjectEditShowsTheWorkspaceAndSetsTheOptions()
         {
             TestProject project = new TestProject("a.asm", "");
             File.WriteAllText(project.Path2(".wsp"), "100090\n");
             MainWindow window = new MainWindow();
-            frmProjectEdit edit = new frmProjectEdit(project.Path2(".wsp"));
-            edit.Show();
-            CheckBox dumpSymbols = (CheckBox)edit.Controls.Find("checkBoxDumpSymbols", true)[0];
-            Assert.True(dumpSymbols.Checked);
-            Assert.True(((RadioButton)edit.Controls.Find("radioButton6809", true)[0]).Checked);
-            dumpSymbols.Checked = false;
-            ((RadioButton)edit.Controls.Find("radioButton6800", true)[0]).Checked = true;
-            edit.Controls.Find("textBoxTabSize", true)[0].Text = "x";
-            ((Button)edit.Controls.Find("buttonOK", true)[0]).PerformClick();
-            Assert.Equal(DialogResult.OK, edit.DialogResult);
-            Assert.False(edit.workspace.dumpSymbols);
-            Assert.Equal(6800, edit.workspace.processorFlag);
-            Assert.Equal(4, edit.workspace.spacesPerTab);
+            window.OpenProject(project.MakeFile);
+            bool shownDumpSymbols = false, shown6809 = false;
+            MainWindow.Answer(edit =>
+            {
+                CheckBox dumpSymbols = (CheckBox)edit.Controls.Find("checkBoxDumpSymbols", true)[0];
+                shownDumpSymbols = dumpSymbols.Checked;
+                shown6809 = ((RadioButton)edit.Controls.Find("radioButton6809", true)[0]).Checked;
+                dumpSymbols.Checked = false;
+                ((RadioButton)edit.Controls.Find("radioButton6800", true)[0]).Checked = true;
+                edit.Controls.Find("textBoxTabSize", true)[0].Text = "x";
+                ((Button)edit.Controls.Find("buttonOK", true)[0]).PerformClick();
+            }, f => MainWindow.Press(f, "No"));
+            window.Click("mnuProjectEdit_Click", "mnuProjectEdit");
+
+            Assert.True(shownDumpSymbols && shown6809);
+            Assert.False(window.Form.dumpSymbols || window.Get<ToolStripMenuItem>("mnuOptionsDumpSymbols").Checked);
+            Assert.Equal(6800, window.Form.processorFlag);
+            Assert.True(window.Get<ToolStripMenuItem>("mnuOptionsProcessor6800").Checked);
+            Assert.Equal(4, window.Get<int>("spacesPerTab"));
+            Assert.Equal("000000\n", File.ReadAllText(project.Path2(".wsp")));
         }
 
         [Fact]
@@ -282,7 +305,20 @@ namespace _680xAssembler.Tests
             window.Click("treeViewMenuItemOpenLatestListingFile_Click", "treeViewMenuItemOpenLatestListingFile");
             window.Click("treeViewMenuItemOpenLatestObjectFile_Click", "treeViewMenuItemOpenLatestObjectFile");
             Assert.Contains("S1050100864231", frmMain.openFiles.Last().editBox.Text);
+            Assert.Equal(project.Path2(".MXT"), frmMain.openFiles.Last().filename);
             Assert.Contains("LDAA", frmMain.openFiles[frmMain.openFiles.Count - 2].editBox.Text);
+        }
+
+        [Fact]
+        public void ProjectWithoutWorkspaceBuildsFor6800()
+        {
+            TestProject project = new TestProject("main.asm", "  NOP\n");
+            File.WriteAllText(project.MakeFile, "// comment\n" + project.Folder + "/main.asm\n");
+            MainWindow window = new MainWindow();
+            window.OpenProject(project.MakeFile);
+            Assert.True(window.Get<ToolStripMenuItem>("mnuOptionsProcessor6800").Checked);
+            window.Click("mnuProjectBuild_Click", "mnuProjectBuild");
+            Assert.Contains("No errors", window.OutputText);
         }
 
         [Fact]
@@ -296,7 +332,7 @@ namespace _680xAssembler.Tests
             Assert.Contains("00003 0100 CC 00 42", project.Text(".LST"));
             Assert.Equal(new byte[] { 0x02, 0x01, 0x00, 0x03, 0xCC, 0x00, 0x42, 0x16, 0x00, 0x00 }, project.Bytes(".STX"));
 
-            MainWindow.Answer<SetSizeOfBinBlocks>(size =>
+            MainWindow.Answer(size =>
             {
                 size.Controls.Find("numericUpDownSize", true)[0].Text = "2";
                 ((Button)size.Controls.Find("buttonOK", true)[0]).PerformClick();
@@ -309,17 +345,25 @@ namespace _680xAssembler.Tests
         [Fact]
         public void DoubleClickOnAnErrorOpensItsLine()
         {
-            TestProject project = new TestProject("main.asm", "  NOP\n  NOP\n  LDA MISSING\n");
+            TestProject project = new TestProject("main.asm", "  NOP\n  NOP\n  LDA MISSING\n  LIB defs.lib\n", "defs.lib", "  NOP\n  LDA GONE\n");
             File.WriteAllText(project.Path2(".wsp"), "000090\n");
             MainWindow window = new MainWindow();
             window.OpenProject(project.MakeFile);
             window.Click("mnuProjectBuild_Click", "mnuProjectBuild");
             RichTextBox output = window.Get<RichTextBox>("outputWindow");
+            // the error count line names no source line
+            output.SelectionStart = output.Text.IndexOf("2 errors");
+            window.Call("outputWindow_DoubleClick", output, EventArgs.Empty);
             output.SelectionStart = output.Text.IndexOf("00003:") + 2;
             window.Call("outputWindow_DoubleClick", output, EventArgs.Empty);
-
             Assert.Same(window.Tab("main.asm"), window.EditTabs.SelectedTabPage);
             Assert.Equal(12, frmMain.openFiles[0].editBox.SelectionStart);
+
+            // an error in a file that the tree does not hold opens it at the line the first time
+            output.SelectionStart = output.Text.IndexOf("00002:") + 2;
+            window.Call("outputWindow_DoubleClick", output, EventArgs.Empty);
+            Assert.Same(frmMain.openFiles[1].tabPage, window.EditTabs.SelectedTabPage);
+            Assert.Equal(6, frmMain.openFiles[1].editBox.SelectionStart);
         }
 
         [Fact]
@@ -364,36 +408,41 @@ namespace _680xAssembler.Tests
         [Fact]
         public void ProjectCloseClearsTreeAndTabs()
         {
-            TestProject project = new TestProject("main.asm", "");
-            File.WriteAllText(project.Path2(".wsp"), "000000\n" + project.Folder + "/main.asm\n");
+            TestProject project = new TestProject("main.asm", "", "b.asm", "");
+            File.WriteAllText(project.Path2(".wsp"), "000000\n" + project.Folder + "/main.asm\n" + project.Folder + "/b.asm\n");
             MainWindow window = new MainWindow();
             window.OpenProject(project.MakeFile);
-            Assert.NotNull(window.Tab("main.asm"));
+            frmMain.openFiles[1].editBox.Text = "changed";
+            // Cancel keeps the changed file open
+            MainWindow.Answer(f => MainWindow.Press(f, "Cancel"));
             window.Click("mnuProjectClose_Click", "mnuProjectClose");
             Assert.Empty(window.Tree.Nodes);
             Assert.Null(window.Tab("main.asm"));
+            Assert.Same(window.Tab("b.asm"), frmMain.openFiles.Single().tabPage);
             Assert.Equal("", window.Form.openProjectFile);
         }
 
         [Fact]
         public void DraggingATabHeaderReordersTheTabs()
         {
-            TestProject project = new TestProject("a.asm", "", "b.asm", "");
+            TestProject project = new TestProject("a.asm", "", "b.asm", "", "c.asm", "");
             MainWindow window = new MainWindow();
-            window.OpenFile(project.Folder + "/a.asm");
-            window.OpenFile(project.Folder + "/b.asm");
+            foreach (string file in new[] { "a.asm", "b.asm", "c.asm" })
+                window.OpenFile(project.Folder + "/" + file);
             DragableTabControl tabs = window.EditTabs;
-            XtraTabPage a = window.Tab("a.asm");
+            XtraTabPage b = window.Tab("b.asm");
             var headers = tabs.ViewInfo.HeaderInfo.AllPages;
 
-            MainWindow.CallOn(tabs, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, headers[1].Bounds.X + 2, 5, 0));
+            // drag b over a, then out of the tab control
+            MainWindow.CallOn(tabs, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, headers[2].Bounds.X + 2, 5, 0));
             typeof(DragableTabControl).GetField("mIsDragging", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(tabs, true);
-            System.Drawing.Point over = tabs.PointToScreen(new System.Drawing.Point(headers[2].Bounds.Right - 2, 5));
-            DragEventArgs drag = new DragEventArgs(new DataObject(a), 1, over.X, over.Y, DragDropEffects.Move, DragDropEffects.Move);
+            System.Drawing.Point over = tabs.PointToScreen(new System.Drawing.Point(headers[1].Bounds.Left + 2, 5));
+            DragEventArgs drag = new DragEventArgs(new DataObject(b), 1, over.X, over.Y, DragDropEffects.Move, DragDropEffects.Move);
             MainWindow.CallOn(tabs, "OnDragOver", drag);
-
-            Assert.Equal(2, tabs.TabPages.IndexOf(a));
-            Assert.Same(a, tabs.SelectedTabPage);
+            Assert.Equal(1, tabs.TabPages.IndexOf(b));
+            Assert.Same(b, tabs.SelectedTabPage);
+            MainWindow.CallOn(tabs, "OnDragLeave", EventArgs.Empty);
+            Assert.Equal(new[] { "Start Page", "a.asm", "b.asm", "c.asm" }, tabs.TabPages.Select(p => p.Text).ToArray());
         }
 
         [Fact]
@@ -411,7 +460,7 @@ namespace _680xAssembler.Tests
         {
             MainWindow window = new MainWindow();
             string copyright = null;
-            MainWindow.Answer<AboutBox>(about =>
+            MainWindow.Answer(about =>
             {
                 copyright = about.Controls.Find("labelCopyright", true)[0].Text;
                 about.Close();

@@ -58,12 +58,17 @@ namespace DevExpress.XtraTab
         }
 
         /// <summary>
-        /// Takes the page out and puts it back at newIndex (clamped to the end).
+        /// Puts the page at newIndex, counted with the page still in its old place (clamped to
+        /// the end).
         /// </summary>
         public void Move(int newIndex, XtraTabPage page)
         {
-            if (!pages.Remove(page))
+            int oldIndex = pages.IndexOf(page);
+            if (oldIndex < 0)
                 return;
+            pages.RemoveAt(oldIndex);
+            if (oldIndex < newIndex)
+                newIndex--;
             pages.Insert(Math.Max(0, Math.Min(newIndex, pages.Count)), page);
             owner.Invalidate();
         }
@@ -90,6 +95,7 @@ namespace DevExpress.XtraTab
         private const int closeSize = 14;
         private XtraTabPage selectedPage;
         private XtraTabPage hintPage;
+        private ToolTipController defaultToolTipController;
 
         public XtraTabControl()
         {
@@ -102,6 +108,12 @@ namespace DevExpress.XtraTab
         public ToolTipController ToolTipController { get; set; }
 
         public event EventHandler CloseButtonClick;
+
+        /* without a controller of its own, headers show their tooltips through a default one */
+        private ToolTipController Hints
+        {
+            get { return ToolTipController ?? (defaultToolTipController ?? (defaultToolTipController = new ToolTipController(new Container()))); }
+        }
 
         public XtraTabPage SelectedTabPage
         {
@@ -208,13 +220,13 @@ namespace DevExpress.XtraTab
         {
             base.OnMouseMove(e);
             XtraTabPage page = CalcHitInfo(e.Location).Page;
-            if (page != hintPage && ToolTipController != null)
+            if (page != hintPage)
             {
                 hintPage = page;
                 if (page == null)
-                    ToolTipController.HideHint(this);
+                    Hints.HideHint(this);
                 else
-                    ToolTipController.ShowHint(this, page.Name, page.Tooltip, new Point(e.X, headerHeight));
+                    Hints.ShowHint(this, page.Name, page.Tooltip, new Point(e.X, headerHeight));
             }
         }
 
@@ -222,8 +234,7 @@ namespace DevExpress.XtraTab
         {
             base.OnMouseLeave(e);
             hintPage = null;
-            if (ToolTipController != null)
-                ToolTipController.HideHint(this);
+            Hints.HideHint(this);
         }
 
         protected override void OnPaint(PaintEventArgs e)
