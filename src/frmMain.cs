@@ -1610,7 +1610,7 @@ namespace _680xAssembler
                 openFiles.RemoveAt(index);
                 tp.Dispose();
             }
-            else if ((string)tp.Tag == "startpage")
+            else if (tp != null && (string)tp.Tag == "startpage")
                 tp.Dispose();
         }
         private void closeFileToolStripMenuItem_Click(object sender, EventArgs e)

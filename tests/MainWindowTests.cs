@@ -35,6 +35,7 @@ namespace _680xAssembler.Tests
             window.Click("mnuFileSaveAs_Click", "mnuFileSaveAs");
             window.Click("closeFileToolStripMenuItem_Click", "closeFileToolStripMenuItem");
             Assert.Equal(0, window.EditTabs.TabPages.Count);
+            window.Click("closeFileToolStripMenuItem_Click", "closeFileToolStripMenuItem");
             window.Click("showStartPageToolStripMenuItem_Click", "showStartPageToolStripMenuItem");
             window.Click("showStartPageToolStripMenuItem_Click", "showStartPageToolStripMenuItem");
             Assert.Equal(1, window.EditTabs.TabPages.Count);
