@@ -2074,6 +2074,7 @@ namespace _680xAssembler
                         // Relies on the context menu disabling Move Up for the first node. An
                         // index of 0 would make this Insert(-1).
                         treeViewProject.Nodes[0].Nodes.Insert(selectedIndex - 1, node);
+                        treeViewProject.SelectedNode = node;
                         break;
                     }
                 }
@@ -2093,7 +2094,6 @@ namespace _680xAssembler
                         // The node is removed first, so selectedIndex + 1 counts in the shortened
                         // list and places it one below its old spot.
                         treeViewProject.Nodes[0].Nodes.Insert(selectedIndex + 1, node);
-                        treeViewProject.SelectedNode = node;
                         treeViewProject.SelectedNode = node;
                         break;
                     }
