@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -55,7 +56,7 @@ namespace _680xAssembler.Tests
         /* answers, in turn, each modal dialog that the program shows next */
         public static void Answer(params System.Action<Form>[] answers)
         {
-            System.Collections.Generic.Queue<System.Action<Form>> queue = new System.Collections.Generic.Queue<System.Action<Form>>(answers);
+            Queue<System.Action<Form>> queue = new Queue<System.Action<Form>>(answers);
             Form answered = null;
             System.EventHandler idle = null;
             idle = delegate
