@@ -44,17 +44,20 @@ namespace _680xAssembler.Tests
         [Fact]
         public void OpenFileShowsItInATab()
         {
-            TestProject project = new TestProject("main.asm", "  NOP\n");
+            TestProject project = new TestProject("main.asm", "  NOP\n", "other.asm", "");
             MainWindow window = new MainWindow();
-            string file = project.Folder + "/main.asm";
-            window.OpenFile(file);
+            MainWindow.Answer(f => MainWindow.ChooseFile(f, "\"" + project.Folder + "/other.asm\" \"" + project.Folder + "/main.asm\"", "Open"));
+            window.Click("mnuFileOpenFile_Click", "mnuFileOpenFile");
+            Assert.Equal(project.Folder + "/other.asm", window.Tab("other.asm").Tooltip);
             XtraTabPage tab = window.Tab("main.asm");
-            Assert.Equal(file, tab.Tooltip);
+            Assert.Equal(project.Folder + "/main.asm", tab.Tooltip);
             Assert.Same(tab, window.EditTabs.SelectedTabPage);
             Assert.Equal("  NOP\n", ((RichTextBox)tab.Controls[0]).Text);
 
-            window.OpenFile(project.Folder + "/new.asm");
+            MainWindow.Answer(f => MainWindow.ChooseFile(f, project.Folder + "/new.asm", "Save"));
+            window.Click("mnuFileNewFile_Click", "mnuFileNewFile");
             Assert.Equal("", ((RichTextBox)window.Tab("new.asm").Controls[0]).Text);
+            Assert.False(File.Exists(project.Folder + "/new.asm"));
         }
     
         [Fact]
@@ -164,6 +167,22 @@ namespace _680xAssembler.Tests
             Assert.True(window.Get<ToolStripMenuItem>("mnuOptionsProcessor6809").Checked);
             Assert.True(window.Get<ToolStripMenuItem>("mnuOptionsOS9").Checked);
             Assert.Equal(project.MakeFile, window.Get<ToolStripMenuItem>("projectRecentProjectsToolStripMenuItem").DropDownItems[0].Text);
+        }
+
+        [Fact]
+        public void NewProjectAddsFilesAndWritesItsWorkspace()
+        {
+            TestProject project = new TestProject("a.asm", "");
+            string makeFile = project.Folder + "/new.mak";
+            MainWindow window = new MainWindow();
+            MainWindow.Answer(f => MainWindow.ChooseFile(f, makeFile, "Save"), f => MainWindow.Press(f, "Yes"),
+                f => MainWindow.ChooseFile(f, project.Folder + "/a.asm", "Open"), edit => ((Button)edit.AcceptButton).PerformClick(), f => MainWindow.Press(f, "Yes"));
+            window.Click("mnuFileNewProject_Click", "mnuFileNewProject");
+
+            Assert.Equal(project.Folder + "/a.asm\n", File.ReadAllText(makeFile));
+            Assert.StartsWith("<?xml", File.ReadAllText(project.Folder + "/new.wsp"));
+            Assert.Equal("new.mak", window.Tree.Nodes[0].Text);
+            Assert.Equal("a.asm", window.Tree.Nodes[0].Nodes[0].Text);
         }
 
         [Fact]
@@ -450,8 +469,12 @@ namespace _680xAssembler.Tests
         public void WindowPlaceIsRemembered()
         {
             MainWindow window = new MainWindow();
+            foreach (Form other in Application.OpenForms.Cast<Form>().ToArray())
+                if (other != window.Form)
+                    other.Close();
             window.Form.Bounds = new System.Drawing.Rectangle(30, 40, 700, 500);
-            window.Call("SaveWindowPosition");
+            window.Click("mnuFileExit_Click", "mnuFileExit");
+            Assert.False(window.Form.Visible);
             Properties.Settings.Default.Reload();
             Assert.Equal(new System.Drawing.Rectangle(30, 40, 700, 500), new MainWindow().Form.Bounds);
         }
