@@ -83,13 +83,21 @@ namespace _680xAssembler.Tests
                     ((Button)control).PerformClick();
         }
 
-        /* types path into a file dialog and accepts it with the button that shows text */
+        /* types path into a file dialog and accepts it with the button that shows text; another
+           dialog in its place is closed, so that a test whose dialogs come out of step fails */
         public static void ChooseFile(Form dialog, string path, string button)
         {
+            bool isFileDialog = false;
             foreach (Control control in dialog.Controls)
                 if (control.GetType() == typeof(ComboBox) && ((ComboBox)control).DropDownStyle == ComboBoxStyle.DropDown)
+                {
                     control.Text = path;
-            Press(dialog, button);
+                    isFileDialog = true;
+                }
+            if (isFileDialog)
+                Press(dialog, button);
+            else
+                dialog.Close();
         }
 
         public DragableTabControl EditTabs
