@@ -220,6 +220,7 @@ namespace _680xAssembler
         {
             char op = '+';
             char c;
+            int divisor;
             // oper_value starts at 0 with op '+', so the first term is added to zero.
             oper_offset = offset;
             oper_value = 0;
@@ -384,28 +385,28 @@ namespace _680xAssembler
                                 if (common.pass == 1)
                                 {
                                     // Division by a symbol whose value is 0 is skipped, so the
-                                    // running value is left unchanged rather than throwing.
-                                    if (SymbolLookup(common.operand.Substring(oper_offset)) != 0)
-                                        oper_value /= SymbolLookup(common.operand.Substring(oper_offset));
+                                    // running value is left unchanged rather than throwing. The
+                                    // symbol is looked up once, since the lookup moves oper_offset.
+                                    divisor = SymbolLookup(common.operand.Substring(oper_offset));
+                                    if (divisor != 0)
+                                        oper_value /= divisor;
                                 }
                                 else
                                 {
-                                    // In pass 2 an undefined divisor also evaluates to 0, so it is
-                                    // skipped before the undefined check and is never reported
-                                    // here.
-                                    if (GetSymbolValue(common.operand.Substring(oper_offset)) != 0)
+                                    // In pass 2 an undefined divisor also evaluates to 0; it is
+                                    // skipped and reported.
+                                    divisor = GetSymbolValue(common.operand.Substring(oper_offset));
+                                    if (divisor != 0)
+                                        oper_value /= divisor;
+                                    if (undefined)
                                     {
-                                        oper_value /= GetSymbolValue(common.operand.Substring(oper_offset));
-                                        if (undefined)
-                                        {
-                                            string temp;
-                                            temp = string.Format("{0:D5}: ", common.line_num[common.curr_file]);
-                                            temp += UNDEFINED_SYMBOL;
-                                            errorLine = line;
-                                            temp += errorLine;
-                                            common.LogError(temp);
+                                        string temp;
+                                        temp = string.Format("{0:D5}: ", common.line_num[common.curr_file]);
+                                        temp += UNDEFINED_SYMBOL;
+                                        errorLine = line;
+                                        temp += errorLine;
+                                        common.LogError(temp);
 
-                                        }
                                     }
                                 }
                                 break;
@@ -471,7 +472,7 @@ namespace _680xAssembler
                 }
 
                 /* decide address mode if not taken care of */
-                if ((addr_mode == ASM_EXTENDED) && (oper_value < 128) && (oper_value >= 0) && (forced == false) && (opcode != "JMP") && (opcode != "JSR") && (undefined == false) && (forward == false))
+                if ((addr_mode == ASM_EXTENDED) && (oper_value < 128) && (oper_value >= 0) && (forced == false) && (opcode.ToUpper() != "JMP") && (opcode.ToUpper() != "JSR") && (undefined == false) && (forward == false))
                     addr_mode = DIRECT;
             }
         }
@@ -699,11 +700,14 @@ namespace _680xAssembler
                     /* get modifier if any */
                     if ((attr & (ushort)(0x80)) > 0)
                     {
-                        // temp[0] needs at least one character after the opcode; a
-                        // modifier-required opcode at end of line has none.
-                        modifier = "" + temp[0];
-                        modifier = modifier.ToUpper();
-                        temp = temp.Substring(1);
+                        // A modifier-required opcode at end of line has no modifier, which is
+                        // reported below.
+                        if (temp.Length > 0)
+                        {
+                            modifier = "" + temp[0];
+                            modifier = modifier.ToUpper();
+                            temp = temp.Substring(1);
+                        }
                         temp = SkipSpaces(temp);
                         if (modifier != "A" && modifier != "B")
                         {
@@ -738,7 +742,7 @@ namespace _680xAssembler
                                 }
                             }
                         }
-                        else
+                        else if (temp.Length > 0)
                         {
                             tempmod = temp.Substring(0, 1);
                             if (tempmod == "A" || tempmod == "B" || tempmod == "a" || tempmod == "b")
@@ -815,8 +819,17 @@ namespace _680xAssembler
                 else /* Error MSG - Illegal Opcode or Pseudo-Op */
                 {
                     // For an unknown opcode the rest of the line is kept as the comment; callers
-                    // skip assembly because opc_ptr is -1.
+                    // skip assembly because opc_ptr is -1. It is reported in pass 2 only.
                     comment = temp;
+                    if (common.pass == 2)
+                    {
+                        string str;
+                        str = string.Format("{0:D5}: ", common.line_num[common.curr_file]);
+                        str += ILLEGAL_OPCODE;
+                        errorLine = line;
+                        str += errorLine;
+                        common.LogError(str);
+                    }
                 }
 
             }
@@ -859,13 +872,14 @@ namespace _680xAssembler
                 }
             // Entries up to NUMSYMS are allocated in Compile, so a new symbol is written into an
             // existing slot rather than appended to the list.
+            if (sym_count >= NUMSYMS)
+            {
+                common.MessageLineOut("FATAL error - symbol table OVERFLOW");
+                return -1;
+            }
             symtbl[sym_count].name = localsym;
             symtbl[sym_count].line = line_seq;
             symtbl[sym_count++].addr = value;
-            if (sym_count > NUMSYMS)
-            {
-                common.MessageLineOut("FATAL error - symbol table OVERFLOW");
-            }
             return 0;
 	
         }
@@ -1056,9 +1070,9 @@ namespace _680xAssembler
                     {
                         EvaluateExpression(oper_offset);
                         if (i == 0 && common.listing && common.pass == 2)
-                            AddToOutputLine(OFF_DATA, "{0:X4}", oper_value, 4);
+                            AddToOutputLine(OFF_DATA, "{0:X4}", oper_value & 0xFFFF, 4);
                         i++;
-                        InsertInObjectFile((byte)(oper_value / 256));
+                        InsertInObjectFile((byte)(oper_value >> 8));
                         InsertInObjectFile((byte)(oper_value));
                         num_bytes += 2;
                     }
@@ -1096,10 +1110,11 @@ namespace _680xAssembler
                     {
                         if (common.obj)
                         {
-                            byte[] buffer = new ASCIIEncoding().GetBytes("S9");
+                            byte[] buffer = new ASCIIEncoding().GetBytes("S903");
                             common.fp_out.Write(buffer, 0, buffer.Length);
                         }
-                        xfer_str = string.Format("{0:X4}", xfer_addr);
+                        // The address is followed by the checksum of count and address bytes.
+                        xfer_str = string.Format("{0:X4}{1:X2}", xfer_addr & 0xFFFF, (byte)~(3 + (xfer_addr >> 8) + xfer_addr));
                         if (common.obj)
                         {
                             byte[] buffer = new ASCIIEncoding().GetBytes(xfer_str);
@@ -1122,7 +1137,7 @@ namespace _680xAssembler
                 case (1):	/* EQU */
                     // "EQU *" takes the current pc, the form ParseLine builds for a label on its
                     // own line.
-                    if (common.operand.Length > 0 && common.operand[0] == '*')
+                    if (common.operand == "*")
                         oper_value = pc;
                     else
                         EvaluateExpression(0);
@@ -1142,6 +1157,9 @@ namespace _680xAssembler
                     break;
                 case (6):	/* LIB */
                     common.DoInclude();
+                    // An include that did not open leaves the current file in place.
+                    if (common.fp.Count <= common.curr_file)
+                        common.curr_file--;
                     break;
                 case (7):	/* TTL */
                     common.title = common.operand;
@@ -1560,8 +1578,8 @@ namespace _680xAssembler
 
                     case (3):
                         // Two-byte operands are written high byte first.
-                        AddToOutputLine(OFF_DATA, "{0:X4}", oper_value, 4);
-                        InsertInObjectFile((byte)(oper_value / 256));
+                        AddToOutputLine(OFF_DATA, "{0:X4}", oper_value & 0xFFFF, 4);
+                        InsertInObjectFile((byte)(oper_value >> 8));
                         InsertInObjectFile((byte)(oper_value));
                         break;
                 }
@@ -1893,6 +1911,7 @@ namespace _680xAssembler
         private const string UNDEFINED_SYMBOL = "Undefined symbol:        ";
         private const string ILLEGAL_OPERATOR = "Illegal Operator:        ";
         private const string MISSING_MODIFIER = "Missing Modifier:        ";
+        private const string ILLEGAL_OPCODE = "Illegal Opcode:          ";
         private const string MULTIPLY_DEFINED = "Multiply defined symbol: ";
         private const string LABEL_REQUIRED = "Label required:          ";
         private const string LABEL_NOT_ALLOWED = "Label not allowed:       ";

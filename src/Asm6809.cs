@@ -306,6 +306,8 @@ namespace _680xAssembler
             if ((opc_ptr = FindOpCode(opcode)) < 0)
             {
                 comment = temp;
+                if (common.pass == 2)
+                    LogLineError(ILLEGAL_OPCODE);
                 return 1;
             }
             attr = opctbl[opc_ptr].opattr;
@@ -1337,6 +1339,7 @@ namespace _680xAssembler
         #region Assembler Constants
         private const string UNDEFINED_SYMBOL = "Undefined symbol:        ";
         private const string ILLEGAL_OPERATOR = "Illegal Operator:        ";
+        private const string ILLEGAL_OPCODE = "Illegal Opcode:          ";
         private const string MULTIPLY_DEFINED = "Multiply defined symbol: ";
         private const string LABEL_REQUIRED = "Label required:          ";
         private const string LABEL_NOT_ALLOWED = "Label not allowed:       ";

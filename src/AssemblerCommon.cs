@@ -73,13 +73,12 @@ namespace _680xAssembler
         /// </summary>
         public int DoInclude()
         {
-            // curr_file is incremented and line_num indexed before the NUM_INCL check, so a 17th
-            // level indexes line_num[16] and throws before that check is reached.
+            // line_num is indexed only after the NUM_INCL check, so a 17th level opens nothing.
             curr_file++;
-            line_num[curr_file] = 0;
 
             if (curr_file < NUM_INCL)
             {
+                line_num[curr_file] = 0;
                 try
                 {
                     TextReader fd = null;

@@ -93,7 +93,7 @@ namespace _680xAssembler
             //Check that we don't already have another control dragging, if so cancel us.
             base.OnMouseDown(e);
             // The drag box is set on every press, so a drag only starts after the pointer leaves
-            // SystemInformation.DragSize around the press point.
+            // SystemInformation.DragSize around the press point; a press off the tabs clears it.
             CalcRectDragBox(e.X, e.Y);
 
             XtraTabHitInfo hInfo = this.CalcHitInfo(new Point(e.X, e.Y));
@@ -104,6 +104,8 @@ namespace _680xAssembler
                 originalTPLoc = this.FindTabIndex(originalTP); //find the original location in the tab list
 
             }
+            else
+                mRectDragBoxFromMouseDown = Rectangle.Empty;
         }
         /// <summary>
         /// Implemenation of the MouseMove event of the tabControl to start the drag.
@@ -146,6 +148,7 @@ namespace _680xAssembler
                     TabPageMoved(this, new TabDragEventArgs(tempTP, newLoc));
                 }
             }
+            mIsDragging = false;
         }
         /// <summary>
         /// This is the main event that fires while our tabPage is dragging over the tabControl.
@@ -224,9 +227,10 @@ namespace _680xAssembler
             base.OnDragLeave(e);
             //snap the page to its original position no matter where you drag it to.
             int newLoc = this.FindTabIndex(originalTP);
-            // Restores the captured page to its start index. When it now sits left of its start,
-            // the target index is one higher to allow for its own removal.
-            if (newLoc != originalTPLoc)
+            // Restores the captured page to its start index, only while this control drags it. When
+            // it now sits left of its start, the target index is one higher to allow for its own
+            // removal.
+            if (mIsDragging && newLoc != originalTPLoc)
             {
                 //remove the page tab
                 //insert the page 

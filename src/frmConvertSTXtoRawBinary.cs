@@ -89,10 +89,11 @@ namespace _680xAssembler {
 
                 // The first byte picks the format. For S records the type characters have already
                 // been read at this point, so the S19 loop starts at GETLENGTH rather than GETSTX.
-                if (intelData[0] == 0x02) {
+                // An empty file has no first byte and loads nothing.
+                if (intelData.Length > 0 && intelData[0] == 0x02) {
                     rom_format = ROMFileFormat.STX_FORMAT;
                     loaderState = ROMLoaderStates.GETADDR;
-                } else if (intelData[0] == 0x53) {
+                } else if (intelData.Length > 0 && intelData[0] == 0x53) {
                     intelData = binaryRom.ReadBytes(1);
 
                     if (intelData[0] == 0x31) {
@@ -102,6 +103,13 @@ namespace _680xAssembler {
                     }
                     // Both S formats start here, but S37 has no loop below and loads nothing.
                     loaderState = ROMLoaderStates.GETLENGTH;
+                    // An S0 header record is read again from the start and skipped like an "SX"
+                    // line.
+                    if (intelData[0] == 0x30) {
+                        rom_format = ROMFileFormat.S19_FORMAT;
+                        loaderState = ROMLoaderStates.GETSTX;
+                        binaryRom.BaseStream.Position = 0;
+                    }
                 }
 
                 bool endOfFile = false;
@@ -187,9 +195,9 @@ namespace _680xAssembler {
                                             loaderState = ROMLoaderStates.GETLENGTH;
                                         } else if (Encoding.ASCII.GetString(intelData) == "S9") {
                                             loaderState = ROMLoaderStates.GETXFER;
-                                        } else if (Encoding.ASCII.GetString(intelData) == "SX") {
-                                            // An "SX" line is read up to its line end, at most
-                                            // 1024 characters, and its contents are not used.
+                                        } else if (Encoding.ASCII.GetString(intelData) == "SX" || Encoding.ASCII.GetString(intelData) == "S0") {
+                                            // An "SX" or "S0" line is read up to its line end, at
+                                            // most 1024 characters, and its contents are not used.
                                             for (charCount = 0; (charCount < 1024) && !endOfFile; charCount++) {
                                                 intelData = binaryRom.ReadBytes(1);
 

@@ -89,11 +89,12 @@ namespace _680xAssembler.Tests
         public void ErrorsNameTheSourceLine()
         {
             List<string> output = new List<string>();
-            Assemble("  LDA MISSING\nTWICE RTS\nTWICE NOP\n  LDA 5,Q\nVALUE SET 1\nVALUE SET 2\n  ORG\n", output);
+            Assemble("  LDA MISSING\nTWICE RTS\nTWICE NOP\n  LDA 5,Q\nVALUE SET 1\nVALUE SET 2\n  ORG\n  LDAX #1\n", output);
             Assert.Contains("00002: Undefined symbol:          LDA MISSING", output);
             Assert.Contains("00004: Multiply defined symbol: TWICE NOP", output);
             Assert.Contains("00005: Illegal Operator:          LDA 5,Q", output);
-            Assert.Contains("3 errors", output);
+            Assert.Contains("00009: Illegal Opcode:            LDAX #1", output);
+            Assert.Contains("4 errors", output);
         }
 
         [Fact]
