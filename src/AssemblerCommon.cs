@@ -104,26 +104,17 @@ namespace _680xAssembler
                         if (fd != null)
                         {
                             fp.Add(fd);
-                            string temp1 = "";
-                            string temp2 = "  including: ";
-                            temp1 = String.Format("{0}", lst);
-                            temp2 += temp1;
-                            MessageLineOut(temp2);
+                            MessageLineOut("  including: " + lst);
                         }
                         else
                         {
-                            string temp1 = "";
-                            string temp2 = "  could not include: ";
-                            temp1 = String.Format("{0}", lst);
-                            temp2 += temp1;
-                            MessageLineOut(temp2);
+                            MessageLineOut("  could not include: " + lst);
                         }
                     }
                 }
                 catch (Exception e)
                 {
-                    string temp2 = String.Format("Couldn't open include file:  {0} : {1}", operand, e.Message);
-                    LogError(temp2);
+                    LogError(String.Format("Couldn't open include file:  {0} : {1}", operand, e.Message));
                 }
             }
             return (1);
@@ -200,11 +191,10 @@ namespace _680xAssembler
         /// </summary>
         public void OpenOutputFiles(string szMakefileName)
         {
-            string m_szOutputFile;
-            string str2_t = "";
+            string mxt_t = "";
             string lst_t = "";
-            string rk5_t = "";
-            string bin_t = "";
+            string stx_t = "";
+            string mod_t = "";
 
             if (obj || listing || syms)
             {
@@ -220,31 +210,31 @@ namespace _680xAssembler
                     // part needs one appended.
                     if (Drive_t.Length != 0)
                     {
-                        str2_t += Drive_t;
-                        rk5_t += Drive_t;
-                        bin_t += Drive_t;
+                        mxt_t += Drive_t;
+                        stx_t += Drive_t;
+                        mod_t += Drive_t;
                     }
                     if (Path_t.Length != 0)
                     {
-                        str2_t += Path_t;
-                        str2_t += "\\";
-                        rk5_t += Path_t;
-                        rk5_t += "\\";
-                        bin_t += Path_t;
-                        bin_t += "\\";
+                        mxt_t += Path_t;
+                        mxt_t += "\\";
+                        stx_t += Path_t;
+                        stx_t += "\\";
+                        mod_t += Path_t;
+                        mod_t += "\\";
                     }
-                    str2_t += Filename_t;
-                    rk5_t += Filename_t;
-                    bin_t += Filename_t;
+                    mxt_t += Filename_t;
+                    stx_t += Filename_t;
+                    mod_t += Filename_t;
 
-                    lst_t += str2_t;
+                    lst_t += mxt_t;
                     // std_file is appended to, not assigned, so a second call on the same instance
                     // produces a doubled path.
-                    std_file += str2_t;
+                    std_file += mxt_t;
 
-                    str2_t += ".MXT";
-                    rk5_t += ".STX";
-                    bin_t += ".MOD";
+                    mxt_t += ".MXT";
+                    stx_t += ".STX";
+                    mod_t += ".MOD";
 
                     lst_t += ".LST";
                     std_file += ".STD";
@@ -258,15 +248,15 @@ namespace _680xAssembler
                         #region open mxt file
                         try
                         {
-                            if (File.Exists(str2_t))
+                            if (File.Exists(mxt_t))
                             {
-                                File.Delete(str2_t);
+                                File.Delete(mxt_t);
                             }
-                            fp_out = new FileStream(str2_t, FileMode.Create, FileAccess.Write);
+                            fp_out = new FileStream(mxt_t, FileMode.Create, FileAccess.Write);
                         }
                         catch (Exception e)
                         {
-                            string str = string.Format("Couldn't open <{0}> for write: {1}", str2_t, e.Message);
+                            string str = string.Format("Couldn't open <{0}> for write: {1}", mxt_t, e.Message);
                             MessageLineOut(str);
                             obj = false;
                         }
@@ -275,17 +265,17 @@ namespace _680xAssembler
                         #region open STX file
                         try
                         {
-                            if (File.Exists(rk5_t))
+                            if (File.Exists(stx_t))
                             {
-                                File.Delete(rk5_t);
+                                File.Delete(stx_t);
                             }
 
 
-                            fp_bin = new FileStream(rk5_t, FileMode.Create, FileAccess.Write);
+                            fp_bin = new FileStream(stx_t, FileMode.Create, FileAccess.Write);
                         }
                         catch (Exception e)
                         {
-                            string str = string.Format("Couldn't open <{0}> for write: {1}", rk5_t, e.Message);
+                            string str = string.Format("Couldn't open <{0}> for write: {1}", stx_t, e.Message);
                             MessageLineOut(str);
                             bin = false;
                         }
@@ -297,13 +287,13 @@ namespace _680xAssembler
                             #region open OS9 file
                             try
                             {
-                                if (File.Exists(bin_t))
+                                if (File.Exists(mod_t))
                                 {
-                                    File.Delete(bin_t);
+                                    File.Delete(mod_t);
                                 }
 
 
-                                fp_os9 = new FileStream(bin_t, FileMode.Create, FileAccess.Write);
+                                fp_os9 = new FileStream(mod_t, FileMode.Create, FileAccess.Write);
                                 if (fp_os9 != null)
                                 {
                                     os9 = true;
@@ -311,7 +301,7 @@ namespace _680xAssembler
                             }
                             catch (Exception e)
                             {
-                                string str = string.Format("Couldn't open <{0}> for write: {1}", bin_t, e.Message);
+                                string str = string.Format("Couldn't open <{0}> for write: {1}", mod_t, e.Message);
                                 MessageLineOut(str);
                                 os9 = false;
                             }
@@ -410,12 +400,11 @@ namespace _680xAssembler
                 {
                     // File.OpenRead throws on a missing file, so the null branches below are never
                     // taken and the exception reaches the caller.
-                    StreamReader fd = new StreamReader(File.OpenRead(m_szInputFile)); ;
+                    StreamReader fd = new StreamReader(File.OpenRead(m_szInputFile));
                     line_num[curr_file] = 0;
                     if (fd != null)
                     {
                         fp.Add(fd);
-                        m_szInputFile = String.Format("{0}", m_szInputFile);
                         MessageLineOut(m_szInputFile);
                         retVal = 1;
                     }
@@ -438,7 +427,6 @@ namespace _680xAssembler
                     if (fd != null)
                     {
                         fp.Add(fd);
-                        m_szInputFile = String.Format("{0}", m_szInputFile);
                         MessageLineOut(m_szInputFile);
                         retVal = 1;
                     }
