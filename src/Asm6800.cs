@@ -19,12 +19,12 @@ namespace _680xAssembler
         {
             switch (c)
             {
-                case (char)(0):
-                case (char)(','):
-                case (char)('+'):
-                case (char)('-'):
-                case (char)('*'):
-                case (char)('/'):
+                case '\0':
+                case ',':
+                case '+':
+                case '-':
+                case '*':
+                case '/':
                     return true;
                 default:
                     return false;
@@ -93,7 +93,7 @@ namespace _680xAssembler
             }
 
             /* could not find symbol */
-            return (int)0;
+            return 0;
         }
 
         /* search SORTED symbol table Only while first pass  */
@@ -206,7 +206,7 @@ namespace _680xAssembler
                 c = (char)(c - '0');	/* ascii to binary */
                 // Example: "$1F" gives 1*16 + 15 = 31; "%101" gives ((1*2)+0)*2+1 = 5. Overflow
                 // past int range is not checked.
-                value = (int)((value * numericbase) + c);
+                value = (value * numericbase) + c;
             }
             return value;
         }
@@ -226,8 +226,8 @@ namespace _680xAssembler
             oper_value = 0;
 
             forced = false;
-            // Inherent lines (addr_mode 1, set by ParseLine for an A/B modifier) skip evaluation
-            // and keep oper_value 0.
+            // Inherent lines (addr_mode INHERENT, set by ParseLine for an A/B modifier) skip
+            // evaluation and keep oper_value 0.
             if (addr_mode != INHERENT)
             {
                 // Mode prefixes are recognised only at the very start of the operand; later '#',
@@ -270,11 +270,11 @@ namespace _680xAssembler
 
                     switch (c)
                     {
-                        // A comma ends the expression with mode 3 (INDEXED), so "5,X" assembles as
+                        // A comma ends the expression in INDEXED mode, so "5,X" assembles as
                         // indexed with offset 5; the index register name after the comma is not
                         // read.
                         case ',':		//offset, comma symbol.
-                            addr_mode = 3;
+                            addr_mode = INDEXED;
                             oper_offset++;
                             return;
                         case '+':
@@ -313,7 +313,7 @@ namespace _680xAssembler
                                 else if (common.operand.Length > oper_offset)
                                     oper_value += common.operand[oper_offset++];
                                 else
-                                    oper_value += (int)' ';
+                                    oper_value += ' ';
                                 break;
                             case '*':
                                 if (oper_base != 0)
@@ -443,11 +443,11 @@ namespace _680xAssembler
                             case ('\''):
                                 break;
                             case ',':
-                            case ((char)0):
+                            case '\0':
                                 // For pseudo ops a comma or NUL ends this call, leaving
                                 // oper_offset after the comma so DoConstant can evaluate the next
                                 // list item.
-                                if ((attr & (ushort)(0x8000)) != 0) /* pseudo op */
+                                if ((attr & PSOP) != 0) /* pseudo op */
                                     return;
                                 else
                                     oper_offset--;
@@ -467,7 +467,7 @@ namespace _680xAssembler
                                 break;
                         }
                     }
-                    else if ((attr & (ushort)(0x8000)) != 0) /* pseudo op */
+                    else if ((attr & PSOP) != 0) /* pseudo op */
                         return;
                 }
 
@@ -503,11 +503,11 @@ namespace _680xAssembler
                     if (mid > 0)
                         high = mid - 1;
                     else
-                        return (int)-1;
+                        return -1;
                 else if ((opctbl[mid].opc).CompareTo(localstr) < 0)
                     low = mid + 1;
             }
-            return (int)-1;
+            return -1;
         }
 
         /* returns 1 if x > y, 0 if x = y, and -1 if x < y */
@@ -606,7 +606,7 @@ namespace _680xAssembler
 
             for (i = 0; i < source.Length; i++)
             {
-                if (source[i] == (char)' ' || source[i] == (char)'\n' || source[i] == (char)'\t' || source[i] == 0)
+                if (source[i] == ' ' || source[i] == '\n' || source[i] == '\t' || source[i] == 0)
                 {
                     break;
                 }
@@ -698,7 +698,7 @@ namespace _680xAssembler
                     base_opc = opctbl[opc_ptr].opval;
 
                     /* get modifier if any */
-                    if ((attr & (ushort)(0x80)) > 0)
+                    if ((attr & MODIFIER) > 0)
                     {
                         // A modifier-required opcode at end of line has no modifier, which is
                         // reported below.
@@ -719,7 +719,7 @@ namespace _680xAssembler
                             common.LogError(str);
                         }
                     }
-                    else if ((attr & (ushort)(0x10)) > 0)
+                    else if ((attr & REGOK) > 0)
                     {
                         string tempmod;
                         char tempchar;
@@ -736,9 +736,9 @@ namespace _680xAssembler
                                     modifier = "" + tempchar;
                                     modifier = modifier.ToUpper();
                                     temp = SkipSpaces(temp);
-                                    // Mode 1 marks the line as inherent: the rest becomes the
+                                    // Inherent mode: the rest of the line becomes the
                                     // comment and EvaluateExpression skips the operand.
-                                    addr_mode = 1;
+                                    addr_mode = INHERENT;
                                 }
                             }
                         }
@@ -752,7 +752,7 @@ namespace _680xAssembler
                                 modifier = "" + tempchar;
                                 modifier = modifier.ToUpper();
                                 temp = SkipSpaces(temp);
-                                addr_mode = 1;
+                                addr_mode = INHERENT;
                             }
                         }
                     }
@@ -762,7 +762,7 @@ namespace _680xAssembler
                     {
                         // Inherent opcodes and register forms take no operand, so all remaining
                         // text is kept as the comment.
-                        if ((((attr & (ushort)(0x01)) != 0) || temp[0] == '\n') || addr_mode == 1)
+                        if ((((attr & INHERENT) != 0) || temp[0] == '\n') || addr_mode == INHERENT)
                         {
                             comment = temp;
                             return 1;
@@ -771,7 +771,7 @@ namespace _680xAssembler
 
                     if (temp.Length > 0)
                     {
-                        if ((attr & (ushort)(0x8000)) > 0)
+                        if ((attr & PSOP) > 0)
                         {
                             // String pseudo ops (FCC, FCS, FCCS) use the first character as the
                             // delimiter and keep the delimiters in common.operand, so embedded
@@ -790,7 +790,7 @@ namespace _680xAssembler
                                             // The closing delimiter is always appended; if the
                                             // line ended without one it is still added so
                                             // DoConstant finds a terminator.
-                                            if (temp[0] == c || temp[0] == '\n' || temp[0] == (char)0)
+                                            if (temp[0] == c || temp[0] == '\n' || temp[0] == '\0')
                                             {
                                                 common.operand += c;
                                                 if (temp[0] == c)
@@ -992,7 +992,7 @@ namespace _680xAssembler
                 String temp = string.Format(str, val);
                 for(int i = 0; i < size; i++)
                     out_line[i + offset] = temp[i];
-                out_line[offset + size + 0] = ' ';
+                out_line[offset + size] = ' ';
             }
         }
 
@@ -1181,7 +1181,7 @@ namespace _680xAssembler
                     break;
                 case (12):	/* WIDTH */
                     EvaluateExpression(0);
-                    common.page_width = (int)oper_value;
+                    common.page_width = oper_value;
                     // Recomputes the header gap for the new width just as Compile does at
                     // start-up.
                     common.gap = common.page_width - common.hdr_str.Length - (OFF_OPC);
@@ -1205,7 +1205,7 @@ namespace _680xAssembler
                     num_bytes = 2;
                     base_opc += 0x20;
                     break;
-                case (INDEX):
+                case (ASM_EXTENDED):
                     num_bytes = 3;
                     base_opc += 0x30;
                     break;
@@ -1219,7 +1219,7 @@ namespace _680xAssembler
                 case (DIRECT):		/* forced extended mode */
                     num_bytes = 3;
                     base_opc += 0x30;
-                    addr_mode = 2;
+                    addr_mode = ASM_EXTENDED;
                     break;
                 default:
                     break;
@@ -1238,7 +1238,7 @@ namespace _680xAssembler
                     num_bytes = 2;
                     base_opc += 0x10;
                     break;
-                case (INDEX):
+                case (ASM_EXTENDED):
                     num_bytes = 3;
                     base_opc += 0x20;
                     break;
@@ -1261,7 +1261,7 @@ namespace _680xAssembler
                     num_bytes = 2;
                     base_opc += 0x20;
                     break;
-                case (INDEX):
+                case (ASM_EXTENDED):
                     num_bytes = 3;
                     base_opc += 0x30;
                     break;
@@ -1278,7 +1278,7 @@ namespace _680xAssembler
                 case (INDEXED):
                     num_bytes = 2;
                     break;
-                case (INDEX):	/* remember JMP force extended */
+                case (ASM_EXTENDED):	/* remember JMP force extended */
                     num_bytes = 3;
                     base_opc += 0x10;
                     break;
@@ -1309,7 +1309,7 @@ namespace _680xAssembler
                     num_bytes = 2;
                     base_opc += 0x20;
                     break;
-                case (INDEX):
+                case (ASM_EXTENDED):
                     num_bytes = 3;
                     base_opc += 0x30;
                     break;
@@ -1338,7 +1338,7 @@ namespace _680xAssembler
                     num_bytes = 2;
                     base_opc += 0x10;
                     break;
-                case (INDEX):
+                case (ASM_EXTENDED):
                     num_bytes = 3;
                     base_opc += 0x20;
                     break;
@@ -1354,7 +1354,7 @@ namespace _680xAssembler
         /// </summary>
         private void DoLabel()
         {
-            if (attr == 0x8000)
+            if (attr == PSOP)
             {
                 switch (base_opc)
                 {
@@ -1433,7 +1433,7 @@ namespace _680xAssembler
                     temp += errorLine;
                     common.LogError(temp);
                 }
-                oper_value = (int)((difference) & 0xFF);
+                oper_value = difference & 0xFF;
             }
             num_bytes = 2;
         }
@@ -1461,7 +1461,7 @@ namespace _680xAssembler
                     // add the DIRECT address mode. Lets have the instruction be wide.
                     if (common.operand.StartsWith("$"))
                     {
-                        if ((oper_value & (int)0xff00) == 0 && addr_mode == 2)
+                        if ((oper_value & 0xff00) == 0 && addr_mode == ASM_EXTENDED)
                         {
                             addr_mode = DIRECT;
                             return;
@@ -1471,20 +1471,20 @@ namespace _680xAssembler
                     { 
                         // A plain decimal operand parses, so its value is known even though
                         // undefined is left set; a symbol name does not parse and stays extended.
-                        if (int.TryParse(common.operand, out value) && (oper_value & (int)0xff00) == 0 && addr_mode == 2)
+                        if (int.TryParse(common.operand, out value) && (oper_value & 0xff00) == 0 && addr_mode == ASM_EXTENDED)
                         {
                             addr_mode = DIRECT;
                             return;
                         }
                     }
                 }
-                else if ((oper_value & (int)0xff00) == 0 && addr_mode == 2)
+                else if ((oper_value & 0xff00) == 0 && addr_mode == ASM_EXTENDED)
                 {
                     addr_mode = DIRECT;
                     return;
                 }
             }
-            else if((oper_value & (int)0xff00) == 0 && addr_mode == 2)
+            else if((oper_value & 0xff00) == 0 && addr_mode == ASM_EXTENDED)
             {
                 addr_mode = DIRECT;
             }
@@ -1496,9 +1496,9 @@ namespace _680xAssembler
             Application.DoEvents();
 
             /* see if we have to assign a label EQU is a special case */ 
-            if ((base_opc != 1) || (attr != (0x8000)) || ((base_opc == 1) && (attr == 0x8000) && (oper_value == pc)))
+            if ((base_opc != 1) || (attr != PSOP) || ((base_opc == 1) && (attr == PSOP) && (oper_value == pc)))
             {
-                if ((base_opc == 1) && (attr == (0x8000)))
+                if ((base_opc == 1) && (attr == PSOP))
                     EvaluateExpression(0);
                 DoLabel();
             }
@@ -1511,10 +1511,10 @@ namespace _680xAssembler
                     num_bytes = 1;
                     break;
                 // relative branches
-                case (32):	/* BRA */
+                case (ASM_RELATIVE):	/* BRA */
                     DoRelative();
                     break;
-                case (16):	/* ASL, CLR, COM, DEC, INC, LSR, NEG, ROL, ROR, TST */
+                case (REGOK):	/* ASL, CLR, COM, DEC, INC, LSR, NEG, ROL, ROR, TST */
                     EvaluateExpression(0);
                     DoRegisterOK();
                     break;
@@ -1548,7 +1548,7 @@ namespace _680xAssembler
                     ModifierRequiredDirectIndexedExtended();
                     break;
                 // Pseudo ops
-                case (0x8000):
+                case (PSOP):
                     DoPseudoOp();
                     break;
                 default:
@@ -1560,7 +1560,7 @@ namespace _680xAssembler
         private void DumpLine()
         {
             int i;
-            if ((attr & 0x8000) == 0)
+            if ((attr & PSOP) == 0)
             {
                 AddToOutputLine(0, "{0:D5}", common.line_num[common.curr_file], 5);
                 AddToOutputLine(OFF_ADDR, "{0:X4}", pc, 4);
@@ -1603,7 +1603,7 @@ namespace _680xAssembler
                 if (modifier.Length > 0)
                     out_line[OFF_MODIFIER] = modifier[0];
 
-                if ((attr & (ushort)(0x8000)) > 0)
+                if ((attr & PSOP) > 0)
                 {
                     if (base_opc == 3 || base_opc == 4 || base_opc == 13)
                         for (i = 0; i < common.operand.Length && i < OPRLEN && (common.operand[i] != '\0'); i++)
@@ -1951,7 +1951,6 @@ namespace _680xAssembler
         private const int INDEXED = 3;
         private const int IMM16 = 8;
         private const int IMM8 = 4;
-        private const int INDEX = 2;
         private const int ASM_EXTENDED = 2;
         private const int INHERENT = 1;
         private const int IMMED = 12;           /* immediate mode by itself */
@@ -2031,7 +2030,7 @@ namespace _680xAssembler
         {
             common = new AssemblerCommon();
             // The table must stay sorted by mnemonic for FindOpCode's binary search, and its
-            // length must equal NUMOPC. For pseudo ops (attribute 0x8000) opval selects the case
+            // length must equal NUMOPC. For pseudo ops (attribute PSOP) opval selects the case
             // in DoPseudoOp rather than an opcode byte.
             opctableEntry[] optbl = new opctableEntry[NUMOPC]{
 										new opctableEntry { opc = "ABA", opval = 0x1B, opattr = TYPE2 },
@@ -2041,7 +2040,7 @@ namespace _680xAssembler
 										new opctableEntry { opc = "ADD", opval = 0x8B, opattr = TYPE8 },
 										new opctableEntry { opc = "ADDA", opval = 0x8B, opattr = TYPEA },
 										new opctableEntry { opc = "ADDB", opval = 0xCB, opattr = TYPEA },
-										new opctableEntry { opc = "ADR", opval = 0x05, opattr = 0x8000 },
+										new opctableEntry { opc = "ADR", opval = 0x05, opattr = PSOP },
 										new opctableEntry { opc = "AND", opval = 0x84, opattr = TYPE8 },
 										new opctableEntry { opc = "ANDA", opval = 0x84, opattr = TYPEA },
 										new opctableEntry { opc = "ANDB", opval = 0xC4, opattr = TYPEA },
@@ -2087,27 +2086,27 @@ namespace _680xAssembler
 										new opctableEntry { opc = "COMB", opval = 0x53, opattr = INHERENT },
 										new opctableEntry { opc = "CPX", opval = 0x8C, opattr = TYPE6 },
 										new opctableEntry { opc = "DAA", opval = 0x19, opattr = INHERENT },
-										new opctableEntry { opc = "DB", opval = 2, opattr = 0x8000 },           // NOT Really a 6800 instruction
+										new opctableEntry { opc = "DB", opval = 2, opattr = PSOP },           // NOT Really a 6800 instruction
 										new opctableEntry { opc = "DEC", opval = 0x4A, opattr = REGOK },
 										new opctableEntry { opc = "DECA", opval = 0x4A, opattr = INHERENT },
 										new opctableEntry { opc = "DECB", opval = 0x5A, opattr = INHERENT },
 										new opctableEntry { opc = "DES", opval = 0x34, opattr = INHERENT },
 										new opctableEntry { opc = "DEX", opval = 0x09, opattr = INHERENT },
-										new opctableEntry { opc = "DW", opval = 5, opattr = 0x8000 },
-										new opctableEntry { opc = "END", opval = 0, opattr = 0x8000 },
+										new opctableEntry { opc = "DW", opval = 5, opattr = PSOP },
+										new opctableEntry { opc = "END", opval = 0, opattr = PSOP },
 										new opctableEntry { opc = "EOR", opval = 0x88, opattr = TYPE8 },
 										new opctableEntry { opc = "EORA", opval = 0x88, opattr = TYPEA },
 										new opctableEntry { opc = "EORB", opval = 0xC8, opattr = TYPEA },
-										new opctableEntry { opc = "EQU", opval = 1, opattr = 0x8000 },
-										new opctableEntry { opc = "FCB", opval = 2, opattr = 0x8000 },
-										new opctableEntry { opc = "FCC", opval = 3, opattr = 0x8000 },
-										new opctableEntry { opc = "FCCS", opval = 13, opattr = 0x8000 },
-										new opctableEntry { opc = "FCS", opval = 4, opattr = 0x8000 },
-										new opctableEntry { opc = "FDB", opval = 0x005, opattr = 0x8000 },          // NOT Really a 6800 instruction
+										new opctableEntry { opc = "EQU", opval = 1, opattr = PSOP },
+										new opctableEntry { opc = "FCB", opval = 2, opattr = PSOP },
+										new opctableEntry { opc = "FCC", opval = 3, opattr = PSOP },
+										new opctableEntry { opc = "FCCS", opval = 13, opattr = PSOP },
+										new opctableEntry { opc = "FCS", opval = 4, opattr = PSOP },
+										new opctableEntry { opc = "FDB", opval = 0x005, opattr = PSOP },          // NOT Really a 6800 instruction
 										new opctableEntry { opc = "INC", opval = 0x4C, opattr = REGOK },
 										new opctableEntry { opc = "INCA", opval = 0x4C, opattr = INHERENT },
 										new opctableEntry { opc = "INCB", opval = 0x5C, opattr = INHERENT },
-										new opctableEntry { opc = "INCL", opval = 0x006, opattr = 0x8000 },          // NOT Realy a 6800 instruction
+										new opctableEntry { opc = "INCL", opval = 0x006, opattr = PSOP },          // NOT Realy a 6800 instruction
 										new opctableEntry { opc = "INS", opval = 0x31, opattr = INHERENT },
 										new opctableEntry { opc = "INX", opval = 0x08, opattr = INHERENT },
 										new opctableEntry { opc = "JMP", opval = 0x6E, opattr = TYPE7 },      // attr = TYPE7
@@ -2118,32 +2117,32 @@ namespace _680xAssembler
 										new opctableEntry { opc = "LDB", opval = 0xC6, opattr = TYPEA },
 										new opctableEntry { opc = "LDS", opval = 0x8E, opattr = TYPE6 },
 										new opctableEntry { opc = "LDX", opval = 0xCE, opattr = TYPE6 },
-										new opctableEntry { opc = "LIB", opval = 0x006, opattr = 0x8000 },            // NOT Realy a 6800 instruction
+										new opctableEntry { opc = "LIB", opval = 0x006, opattr = PSOP },            // NOT Realy a 6800 instruction
 										new opctableEntry { opc = "LSL", opval = 0x48, opattr = REGOK },
 										new opctableEntry { opc = "LSLA", opval = 0x48, opattr = INHERENT },
 										new opctableEntry { opc = "LSLB", opval = 0x58, opattr = INHERENT },
 										new opctableEntry { opc = "LSR", opval = 0x44, opattr = REGOK },
 										new opctableEntry { opc = "LSRA", opval = 0x44, opattr = INHERENT },
 										new opctableEntry { opc = "LSRB", opval = 0x54, opattr = INHERENT },
-										new opctableEntry { opc = "NAM", opval = 0x007, opattr = 0x8000 },          // NOT Really a 6800 instruction
+										new opctableEntry { opc = "NAM", opval = 0x007, opattr = PSOP },          // NOT Really a 6800 instruction
 										new opctableEntry { opc = "NEG", opval = 0x40, opattr = REGOK },
 										new opctableEntry { opc = "NEGA", opval = 0x40, opattr = INHERENT },
 										new opctableEntry { opc = "NEGB", opval = 0x50, opattr = INHERENT },
 										new opctableEntry { opc = "NOP", opval = 0x01, opattr = INHERENT },
-										new opctableEntry { opc = "OPT", opval = 0x08, opattr = 0x8000 },            // NOT Really a 6800 instruction
+										new opctableEntry { opc = "OPT", opval = 0x08, opattr = PSOP },            // NOT Really a 6800 instruction
 										new opctableEntry { opc = "ORA", opval = 0x8A, opattr = TYPE8 },
 										new opctableEntry { opc = "ORAA", opval = 0x8A, opattr = TYPEA },
 										new opctableEntry { opc = "ORAB", opval = 0xCA, opattr = TYPEA },
 										new opctableEntry { opc = "ORB", opval = 0xCA, opattr = TYPEA },
-										new opctableEntry { opc = "ORG", opval = 0x009, opattr = 0x8000 },            // NOT Really a 6800 instruction
-										new opctableEntry { opc = "PAG", opval = 0x00A, opattr = 0x8000 },
+										new opctableEntry { opc = "ORG", opval = 0x009, opattr = PSOP },            // NOT Really a 6800 instruction
+										new opctableEntry { opc = "PAG", opval = 0x00A, opattr = PSOP },
 										new opctableEntry { opc = "PSH", opval = 0x36, opattr = TYPE9 },     // A or B
 										new opctableEntry { opc = "PSHA", opval = 0x36, opattr = INHERENT },
 										new opctableEntry { opc = "PSHB", opval = 0x37, opattr = INHERENT },
 										new opctableEntry { opc = "PUL", opval = 0x32, opattr = TYPE9 },     // A or B
 										new opctableEntry { opc = "PULA", opval = 0x32, opattr = INHERENT },
 										new opctableEntry { opc = "PULB", opval = 0x33, opattr = INHERENT },
-										new opctableEntry { opc = "RMB", opval = 0x0B, opattr = 0x8000 },
+										new opctableEntry { opc = "RMB", opval = 0x0B, opattr = PSOP },
 										new opctableEntry { opc = "ROL", opval = 0x49, opattr = REGOK },
 										new opctableEntry { opc = "ROLA", opval = 0x49, opattr = INHERENT },
 										new opctableEntry { opc = "ROLB", opval = 0x59, opattr = INHERENT },
@@ -2177,10 +2176,10 @@ namespace _680xAssembler
 										new opctableEntry { opc = "TSTA", opval = 0x4D, opattr = INHERENT },
 										new opctableEntry { opc = "TSTB", opval = 0x5D, opattr = INHERENT },
 										new opctableEntry { opc = "TSX", opval = 0x30, opattr = INHERENT },
-										new opctableEntry { opc = "TTL", opval = 0x007, opattr = 0x8000 },           // NOT Really a 6800 instruction
+										new opctableEntry { opc = "TTL", opval = 0x007, opattr = PSOP },           // NOT Really a 6800 instruction
 										new opctableEntry { opc = "TXS", opval = 0x35, opattr = INHERENT },
 										new opctableEntry { opc = "WAI", opval = 0x3E, opattr = INHERENT },
-										new opctableEntry { opc = "WIDTH", opval = 0xC, opattr = 0x8000 },
+										new opctableEntry { opc = "WIDTH", opval = 0xC, opattr = PSOP },
 										new opctableEntry { opc = "~~~~", opval = 0, opattr = 0 }};
             opctbl = optbl;
         }
