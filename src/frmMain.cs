@@ -808,10 +808,8 @@ namespace _680xAssembler
                 {
                     ofp.editBox.spacesPerTab = spacesPerTab;
                     ofp.editBox.useSpacesForTabs = useSpacesForTabs;
-                    int line1 = ofp.editBox.currentLine;
-                    int column1 = ofp.editBox.currentColumn;
                     // currentLine and currentColumn are 0-based, and one is added for display.
-                    labelLineAndColumn.Text = String.Format("line {0}, column {1}", line1 + 1, column1 + 1);
+                    labelLineAndColumn.Text = String.Format("line {0}, column {1}", ofp.editBox.currentLine + 1, ofp.editBox.currentColumn + 1);
                     // don't need to do anymore
                     break;
                 }
@@ -1282,7 +1280,6 @@ namespace _680xAssembler
             {
                 string filepath = System.IO.Path.GetDirectoryName(openProjectFile);
                 string name = System.IO.Path.GetFileNameWithoutExtension(openProjectFile);
-                string ext = System.IO.Path.GetExtension(openProjectFile);
                 // The workspace path is the project path with its extension replaced by ".wsp".
                 // Example: "C:/p/demo.mak" gives "C:/p\demo.wsp", and the backslash is then turned
                 // into "/".
@@ -1388,7 +1385,6 @@ namespace _680xAssembler
                 }
                 string filepath = System.IO.Path.GetDirectoryName(openProjectFile);
                 string name = System.IO.Path.GetFileNameWithoutExtension(openProjectFile);
-                string ext = System.IO.Path.GetExtension(openProjectFile);
                 string file = filepath + "\\" + name + ".wsp";
                 bool retry = true;
                 // Retries the write until it succeeds or the user picks Cancel. On Cancel the
@@ -1496,7 +1492,6 @@ namespace _680xAssembler
                 {
                     string filepath = System.IO.Path.GetDirectoryName(openProjectFile);
                     string name = System.IO.Path.GetFileNameWithoutExtension(openProjectFile);
-                    string ext = System.IO.Path.GetExtension(openProjectFile);
                     string workspaceName = filepath + "\\" + name + ".wsp";
                     bool allFilesFound;
                     Workspace workspace = LoadWorkspace(workspaceName.Replace("\\", "/"), out allFilesFound);
@@ -1615,7 +1610,7 @@ namespace _680xAssembler
         }
         private void closeFileToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            XtraTabPage tp = (XtraTabPage)tabControlEditBoxes.SelectedTabPage;
+            XtraTabPage tp = tabControlEditBoxes.SelectedTabPage;
             CloseTab(tp);
         }
 
@@ -1627,7 +1622,6 @@ namespace _680xAssembler
 
         private void treeViewMenuItemAdd_Click(object sender, EventArgs e)
         {
-            int preSize = openFiles.Count;
             foreach (string file in OpenFiles())
             {
                 string filename = System.IO.Path.GetFileName(file);
@@ -1697,7 +1691,6 @@ namespace _680xAssembler
             
             string relativePath = System.IO.Path.GetDirectoryName(openProjectFile);
             string projectName = System.IO.Path.GetFileNameWithoutExtension(openProjectFile);
-            string projectExt = System.IO.Path.GetExtension(openProjectFile);
 
             // prepare to open project file
             try
@@ -1903,7 +1896,6 @@ namespace _680xAssembler
                 // configFile is passed after a "-configfile=" prefix, and "-debugMode" is added.
                 p.StartInfo.Arguments = "-configfile=" + configFile + " -debugMode";
                 p.StartInfo.LoadUserProfile = true;
-                string dir = p.StartInfo.WorkingDirectory;
                 p.Start();
             }
             catch (Exception ex)
@@ -2009,7 +2001,6 @@ namespace _680xAssembler
             {
                 string filepath = System.IO.Path.GetDirectoryName(openProjectFile);
                 string name = System.IO.Path.GetFileNameWithoutExtension(openProjectFile);
-                string ext = System.IO.Path.GetExtension(openProjectFile);
                 string workspaceName = filepath + "\\" + name + ".wsp";
 
                 frmProjectEdit projectEdit = new frmProjectEdit(workspaceName);
@@ -2157,7 +2148,6 @@ namespace _680xAssembler
             {
                 if (((string)tabpage.Tag) == "startpage")
                 {
-                    WebBrowser browser = (WebBrowser)tabpage.Controls[0];
                     index = tabControlEditBoxes.TabPages.IndexOf(tabpage);
                     tabControlEditBoxes.SelectedTabPage = tabpage;
                     break;
@@ -2281,12 +2271,12 @@ namespace _680xAssembler
             {
                 // сохранить начальную точку
                 CalcRectDragBox(e.X, e.Y);
-                XtraTabHitInfo c = tabControlEditBoxes.CalcHitInfo(new Point(e.X, e.Y));
+                XtraTabHitInfo hitInfo = tabControlEditBoxes.CalcHitInfo(new Point(e.X, e.Y));
 
                 // rebuild html
-                if (c.Page != null && c.Page.Tag != null && c.Page.Tag.ToString() == "startpage" && c.Page.Controls[0].ToString() == "System.Windows.Forms.WebBrowser")
+                if (hitInfo.Page != null && hitInfo.Page.Tag != null && hitInfo.Page.Tag.ToString() == "startpage" && hitInfo.Page.Controls[0].ToString() == "System.Windows.Forms.WebBrowser")
                 {
-                    WebBrowser browser = (WebBrowser)c.Page.Controls[0];
+                    WebBrowser browser = (WebBrowser)hitInfo.Page.Controls[0];
                     browser.DocumentText = BuildStartPage();
                 }
 

@@ -50,10 +50,10 @@ namespace _680xAssembler
 
         private void frmProjectEdit_Load(object sender, EventArgs e)
         {
-            bool boolFlag = false;
+            bool allFilesFound = false;
             // Replaces the field's initial Workspace with the loaded one. The second result is
             // ignored. Options this dialog does not show pass through unchanged.
-            workspace = Program._mainForm.LoadWorkspace(workspaceName, out boolFlag);
+            workspace = Program._mainForm.LoadWorkspace(workspaceName, out allFilesFound);
 
             // Any value other than 6800 shows as 6809. Saving then writes 6809.
             if (workspace.processorFlag == 6800)
