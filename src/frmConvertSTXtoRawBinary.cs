@@ -71,7 +71,7 @@ namespace _680xAssembler {
             int address = 0;
             int length = 0;
 
-            byte[] intelData;
+            byte[] bytesRead;
             byte[] data = new byte[1024];
             int charCount;
 
@@ -85,27 +85,27 @@ namespace _680xAssembler {
             using (BinaryReader binaryRom = new BinaryReader(File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))) {
                 ROMFileFormat rom_format = ROMFileFormat.INV_FORMAT;
 
-                intelData = binaryRom.ReadBytes(1);
+                bytesRead = binaryRom.ReadBytes(1);
 
                 // The first byte picks the format. For S records the type characters have already
                 // been read at this point, so the S19 loop starts at GETLENGTH rather than GETSTX.
                 // An empty file has no first byte and loads nothing.
-                if (intelData.Length > 0 && intelData[0] == 0x02) {
+                if (bytesRead.Length > 0 && bytesRead[0] == 0x02) {
                     rom_format = ROMFileFormat.STX_FORMAT;
                     loaderState = ROMLoaderStates.GETADDR;
-                } else if (intelData.Length > 0 && intelData[0] == 0x53) {
-                    intelData = binaryRom.ReadBytes(1);
+                } else if (bytesRead.Length > 0 && bytesRead[0] == 0x53) {
+                    bytesRead = binaryRom.ReadBytes(1);
 
-                    if (intelData[0] == 0x31) {
+                    if (bytesRead[0] == 0x31) {
                         rom_format = ROMFileFormat.S19_FORMAT;
-                    } else if (intelData[0] == 0x33) {
+                    } else if (bytesRead[0] == 0x33) {
                         rom_format = ROMFileFormat.S37_FORMAT;
                     }
                     // Both S formats start here, but S37 has no loop below and loads nothing.
                     loaderState = ROMLoaderStates.GETLENGTH;
                     // An S0 header record is read again from the start and skipped like an "SX"
                     // line.
-                    if (intelData[0] == 0x30) {
+                    if (bytesRead[0] == 0x30) {
                         rom_format = ROMFileFormat.S19_FORMAT;
                         loaderState = ROMLoaderStates.GETSTX;
                         binaryRom.BaseStream.Position = 0;
@@ -120,10 +120,10 @@ namespace _680xAssembler {
                         while (endOfFile != true) {
                             switch (loaderState) {
                                 case ROMLoaderStates.GETSTX:
-                                    intelData = binaryRom.ReadBytes(1);
+                                    bytesRead = binaryRom.ReadBytes(1);
 
-                                    if (intelData.Length != 0) {
-                                        switch (intelData[0]) {
+                                    if (bytesRead.Length != 0) {
+                                        switch (bytesRead[0]) {
                                             case 0x02:
                                                 loaderState = ROMLoaderStates.GETADDR;
                                                 break;
@@ -141,37 +141,37 @@ namespace _680xAssembler {
                                     break;
 
                                 case ROMLoaderStates.GETXFER:
-                                    intelData = binaryRom.ReadBytes(2);
+                                    bytesRead = binaryRom.ReadBytes(2);
 
                                     loaderState = ROMLoaderStates.GETSTX;
                                     break;
 
                                 case ROMLoaderStates.GETADDR:
-                                    intelData = binaryRom.ReadBytes(2);
+                                    bytesRead = binaryRom.ReadBytes(2);
 
                                     // STX addresses are stored high byte first, so bytes 0x12 0x34
                                     // give address 0x1234.
-                                    address = intelData[0] * 0x100 + intelData[1];
+                                    address = bytesRead[0] * 0x100 + bytesRead[1];
 
                                     loaderState = ROMLoaderStates.GETLENGTH;
                                     break;
 
                                 case ROMLoaderStates.GETLENGTH:
-                                    intelData = binaryRom.ReadBytes(1);
+                                    bytesRead = binaryRom.ReadBytes(1);
 
-                                    length = intelData[0];
+                                    length = bytesRead[0];
 
                                     loaderState = ROMLoaderStates.GETDATA;
                                     break;
 
                                 case ROMLoaderStates.GETDATA:
-                                    intelData = binaryRom.ReadBytes(length);
+                                    bytesRead = binaryRom.ReadBytes(length);
 
                                     // A block shorter than its declared length ends loading, and
                                     // nothing from that block is stored.
-                                    if (intelData.Length == length) {
+                                    if (bytesRead.Length == length) {
                                         for (int i = 0; i < length; i++) {
-                                            memory[address + i] = intelData[i];
+                                            memory[address + i] = bytesRead[i];
                                             used[address + i] = true;
                                         }
                                         loaderState = ROMLoaderStates.GETSTX;
@@ -188,31 +188,31 @@ namespace _680xAssembler {
                         while (endOfFile != true) {
                             switch (loaderState) {
                                 case ROMLoaderStates.GETSTX:
-                                    intelData = binaryRom.ReadBytes(2);
+                                    bytesRead = binaryRom.ReadBytes(2);
 
-                                    if (intelData.Length == 2) {
-                                        if (Encoding.ASCII.GetString(intelData) == "S1") {
+                                    if (bytesRead.Length == 2) {
+                                        if (Encoding.ASCII.GetString(bytesRead) == "S1") {
                                             loaderState = ROMLoaderStates.GETLENGTH;
-                                        } else if (Encoding.ASCII.GetString(intelData) == "S9") {
+                                        } else if (Encoding.ASCII.GetString(bytesRead) == "S9") {
                                             loaderState = ROMLoaderStates.GETXFER;
-                                        } else if (Encoding.ASCII.GetString(intelData) == "SX" || Encoding.ASCII.GetString(intelData) == "S0") {
+                                        } else if (Encoding.ASCII.GetString(bytesRead) == "SX" || Encoding.ASCII.GetString(bytesRead) == "S0") {
                                             // An "SX" or "S0" line is read up to its line end, at
                                             // most 1024 characters, and its contents are not used.
                                             for (charCount = 0; (charCount < 1024) && !endOfFile; charCount++) {
-                                                intelData = binaryRom.ReadBytes(1);
+                                                bytesRead = binaryRom.ReadBytes(1);
 
-                                                if (intelData[0] == 0x0A || intelData[0] == 0x0D) {
+                                                if (bytesRead[0] == 0x0A || bytesRead[0] == 0x0D) {
                                                     // After a CR, a following LF is also consumed so the
                                                     // next read starts at the "S" of the next record.
-                                                    if (intelData[0] == 0x0D && (char) binaryRom.PeekChar() == (char) 0x0A) {
-                                                        intelData = binaryRom.ReadBytes(1);
+                                                    if (bytesRead[0] == 0x0D && binaryRom.PeekChar() == 0x0A) {
+                                                        bytesRead = binaryRom.ReadBytes(1);
                                                     }
                                                     break;
                                                 } else {
-                                                    data[charCount] = intelData[0];
+                                                    data[charCount] = bytesRead[0];
                                                 }
                                             }
-                                            intelData = data;
+                                            bytesRead = data;
                                         }
                                     } else {
                                         endOfFile = true;
@@ -220,42 +220,42 @@ namespace _680xAssembler {
                                     break;
 
                                 case ROMLoaderStates.GETLENGTH:
-                                    intelData = binaryRom.ReadBytes(2);
+                                    bytesRead = binaryRom.ReadBytes(2);
 
                                     // Two ASCII hex digits give the record's byte count, for
                                     // example "13" gives 19.
-                                    length = Convert.ToInt32(Encoding.ASCII.GetString(intelData), 16);
+                                    length = Convert.ToInt32(Encoding.ASCII.GetString(bytesRead), 16);
                                     loaderState = ROMLoaderStates.GETADDR;
                                     break;
 
                                 case ROMLoaderStates.GETADDR:
-                                    intelData = binaryRom.ReadBytes(4);
+                                    bytesRead = binaryRom.ReadBytes(4);
 
                                     // Four ASCII hex digits give the 16-bit load address, for
                                     // example "1000" gives 0x1000.
-                                    address = Convert.ToInt32(Encoding.ASCII.GetString(intelData), 16);
+                                    address = Convert.ToInt32(Encoding.ASCII.GetString(bytesRead), 16);
                                     loaderState = ROMLoaderStates.GETDATA;
                                     break;
 
                                 case ROMLoaderStates.GETDATA:
                                     charCount = 0;
                                     for (int i = 0; (i < 1024) && !endOfFile; i++) {
-                                        intelData = binaryRom.ReadBytes(1);
+                                        bytesRead = binaryRom.ReadBytes(1);
 
-                                        if (intelData[0] == 0x0A || intelData[0] == 0x0D) {
+                                        if (bytesRead[0] == 0x0A || bytesRead[0] == 0x0D) {
                                             // Same CR LF handling as for "SX" lines, so
                                             // two-character line ends do not count toward
                                             // charCount.
-                                            if (intelData[0] == 0x0D && (char) binaryRom.PeekChar() == (char) 0x0A) {
-                                                intelData = binaryRom.ReadBytes(1);
+                                            if (bytesRead[0] == 0x0D && binaryRom.PeekChar() == 0x0A) {
+                                                bytesRead = binaryRom.ReadBytes(1);
                                             }
                                             break;
                                         } else {
-                                            data[i] = intelData[0];
+                                            data[i] = bytesRead[0];
                                             charCount++;
                                         }
                                     }
-                                    intelData = data;
+                                    bytesRead = data;
 
                                     // An S1 length counts the two address bytes, the data and the
                                     // checksum, and the rest of the line holds two hex digits per
@@ -267,11 +267,11 @@ namespace _680xAssembler {
                                     if (charCount == ((length - 2) * 2)) {
                                         // Only the data bytes are written, from the record address
                                         // upward.
-                                        for (uint i = 0; (long) i < length - 3; i++) {
+                                        for (uint i = 0; i < length - 3; i++) {
                                             byte[] temp = new byte[2];
                                             temp.Initialize();
-                                            temp[0] = intelData[i * 2];
-                                            temp[1] = intelData[i * 2 + 1];
+                                            temp[0] = bytesRead[i * 2];
+                                            temp[1] = bytesRead[i * 2 + 1];
 
                                             memory[address + i] = Convert.ToByte(Encoding.ASCII.GetString(temp), 16);
                                             used[address + i] = true;
@@ -282,16 +282,16 @@ namespace _680xAssembler {
                                     break;
 
                                 case ROMLoaderStates.GETXFER:
-                                    intelData = binaryRom.ReadBytes(2);
+                                    bytesRead = binaryRom.ReadBytes(2);
 
                                     // The S9 count is followed by that many bytes as hex pairs, so
                                     // length * 2 characters are skipped. A short read ends
                                     // loading.
-                                    length = Convert.ToInt32(Encoding.ASCII.GetString(intelData), 16);
+                                    length = Convert.ToInt32(Encoding.ASCII.GetString(bytesRead), 16);
 
-                                    intelData = binaryRom.ReadBytes(length * 2);
+                                    bytesRead = binaryRom.ReadBytes(length * 2);
 
-                                    if (intelData.Length == (length * 2)) {
+                                    if (bytesRead.Length == (length * 2)) {
                                         loaderState = ROMLoaderStates.GETSTX;
                                     } else {
                                         endOfFile = true;
